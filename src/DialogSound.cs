@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DialogSound : MonoBehaviour
+{
+
+    public void close()
+    {
+        SaveData.Save();
+        Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SoundDialog : MonoBehaviour
+{
+    public void Close()
+    {
+        gameObject.SetActive(false);
+
+        SaveData.Save();
+
+
+    }
+
+}
