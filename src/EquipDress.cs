@@ -7,7 +7,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Extensions;
 
 public class EquipDress : MyBehaviour
 {
@@ -63,7 +62,7 @@ public class EquipDress : MyBehaviour
         }
     }
 
-    public void setValue(int _id,int _index){
+    public void setValue(int _id,int _index = 0){
         // A negative index only calls position with 0,1000 and leaves the texts and the stored
         // index unchanged.
         if(_index < 0){

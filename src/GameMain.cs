@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using UnityEngine.UI;
 
-using UnityStandardAssets.CrossPlatformInput;
 
 public class EnemyStageData
 {

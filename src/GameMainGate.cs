@@ -130,7 +130,7 @@ public class GameMainGate : GameMain
         {
             end = false;
         }
-        List<GameObject> _dialogs = TransformExtension.FindRootObject(transform);
+        List<GameObject> _dialogs = new List<GameObject>(TransformExtension.FindRootObject(transform));
 
         foreach (GameObject _dialog in _dialogs)
         {

@@ -120,6 +120,11 @@ public class LoadTransition : MonoBehaviour {
 		return instance;
 	}
 
+	public static LoadTransition Load (string levelName, float secondsFade = 0.5f)
+	{
+		return Load(levelName, secondsFade, null, Color.white, 0);
+	}
+
 	public static LoadTransition Load (
 		int levelIndex,
 		float secondsFade,

@@ -6,6 +6,7 @@ public class MyBehaviour : MonoBehaviour {
 
 	public const float SCREEN_W = 720f;	//画面サイズ論理サイズ
 	public const float SCREEN_H = 1280f;
+	public const float SCREEN_W_HALF = SCREEN_W / 2f;
 
 	public static readonly System.DateTime UnixEpoch = new System.DateTime (1970, 1, 1, 9, 0, 0, System.DateTimeKind.Local);
 
@@ -275,7 +276,7 @@ public class MyBehaviour : MonoBehaviour {
 		return null;
 	}
 	//サーバー通信結果取得
-	public void connectResult(string _text){
+	public virtual void connectResult(string _text){
 		JSONObject json = new JSONObject (_text);
 	
 		if (json.HasField ("error_code")) {

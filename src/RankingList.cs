@@ -34,9 +34,9 @@ public class RankingList : MyBehaviour {
 		
 	}	
 
-	public void connectResult( string _text ){
-		base.connectResult (_text);
-		JSONObject _json = new JSONObject(_text);
+	public void connectResult( string _result ){
+		base.connectResult (_result);
+		JSONObject _json = new JSONObject(_result);
 		int ranking_no = 0;
 		if (_json ["RankingList"].IsNull) {
 			m_agreement.SetActive(true);

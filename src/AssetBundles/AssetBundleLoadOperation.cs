@@ -59,6 +59,11 @@ namespace AssetBundles
 		{
 			return true;
 		}
+
+		public override T GetAsset<T> ()
+		{
+			return m_SimulatedObject as T;
+		}
 	}
 
 	public class AssetBundleLoadManifestOperation : AssetBundleLoadAssetOperationFull
