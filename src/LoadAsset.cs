@@ -61,7 +61,7 @@ public class LoadAsset : MyBehaviour {
 		m_Texture [index] = texture;
 	}
 	void Update () {
-		if (m_loading==null){
+		if (m_loading==null || loadingStart==false){
 			return;
 		}
 		if( loadingStart==true && AssetBundleManager.m_DownloadingWWWs.Values.Count>0 ){

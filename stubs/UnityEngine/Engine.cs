@@ -196,8 +196,9 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
-				foreach (var c in go.m_Components.ToList()) DestroyNow(c);
+				foreach (var c in go.m_Components.Where(c => !(c is Transform)).ToList()) DestroyNow(c);
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
+				go.transform.m_Destroyed = true;
 				go.m_Destroyed = true;
 				s_Objects.Remove(go);
 			}
