@@ -196,7 +196,9 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
-				foreach (var c in go.m_Components.ToList()) DestroyNow(c);
+				// the Transform goes with its object (DestroyNow of a Transform destroys the object)
+				foreach (var c in go.m_Components.ToList()) if (!(c is Transform)) DestroyNow(c);
+				go.transform.m_Destroyed = true;
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
 				go.m_Destroyed = true;
 				s_Objects.Remove(go);
