@@ -62,8 +62,9 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Dialog1Prefab() => Engine.Prefab("prefab/dialog1", () =>
 	{
 		var d = Obj("dialog1", null, typeof(Dialog1));
-		var panel = Obj("Panel", d.transform, typeof(Image));
-		Obj("Text", panel.transform, typeof(Text));
+		var panel = Obj("Panel", d.transform);
+		var image = Obj("Image", panel.transform, typeof(Image));
+		Obj("Text", image.transform, typeof(Text));
 		return d;
 	});
 
