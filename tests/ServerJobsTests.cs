@@ -45,7 +45,7 @@ public class ServerJobsTests : GameTest
 	public void ReturningPlayerLogsInGetsTheBonusOnTheDaysFirstLoginThenGoesHomeOrToTheHunt()
 	{
 		var u = NewPlayer();
-		u.Money = 7; u.Point = 1234;
+		u.Money = 7; u.Point = 1234; u.LastLogin = Server.Clock() - 86400;
 		SaveData.Player().UserId = -1;
 		SaveData.Player().Name = "勇者";
 		SaveData.Save();
@@ -105,11 +105,19 @@ public class ServerJobsTests : GameTest
 		var code = Regex.Match(DialogText(LastDialog()), "Transfer Passcode:(\\w+)").Groups[1].Value;
 		Assert.Equal(old.TransferCode, code);
 
-		string uuid = NewPlayer().Uuid;
+		var device = NewPlayer();
+		string uuid = device.Uuid;
 		var dialog = new GameObject("DialogTransfer");
 		var input = Obj("InputField", Obj("Panel", dialog.transform).transform, typeof(InputField)).GetComponent<InputField>();
 		var config = dialog.AddComponent<DialogTransferConfig>();
 		Engine.Step();
+		input.text = "WRONG123";
+		config.InputFieldName();
+		config.eventOk();
+		Wait(() => Roots("dialog1(Clone)").Count() == 2);
+		Assert.Equal(MASTER.GET_TEXT_M("error_text2"), DialogText(LastDialog()));
+		Assert.Equal(device.Id, SaveData.Player().UserId);
+
 		input.text = code;
 		config.InputFieldName();
 		config.eventOk();
@@ -124,7 +132,7 @@ public class ServerJobsTests : GameTest
 	public void HeaderShowsTheServersMoneyPointsAndName()
 	{
 		var u = NewPlayer();
-		u.Money = 7; u.Point = 1234; u.Name = B64("勇者");
+		u.Money = 7; u.Point = 1234; u.Exp = 40; u.Name = B64("勇者");
 		var header = Obj("Header", new GameObject("Header").transform);
 		var texts = new Dictionary<string, Text>();
 		foreach (var n in new[] { "PlayerName", "GameMoney", "RealMoney", "Exp", "St" })
@@ -136,6 +144,8 @@ public class ServerJobsTests : GameTest
 		Wait(() => texts["RealMoney"].text == "7");
 		Assert.Equal("1234", texts["GameMoney"].text);
 		Assert.Equal("勇者", texts["PlayerName"].text);
+		Assert.Equal("18%", texts["Exp"].text);
+		Assert.Equal("3", header.transform.Find("RankBase/Lv").GetComponent<Text>().text);
 		NoException();
 	}
 
