@@ -229,4 +229,181 @@ public class SettingsTutorialTests : GameTest
 		Engine.RunSeconds(1.5f);
 		Assert.Equal(new[] { "tuto_scene" }, Engine.ScenesRequested);
 	}
+
+	static TutorialMain Main(GameObject part1, GameObject part2, GameObject login)
+	{
+		var m = Obj("Main", null, typeof(TutorialMain)).GetComponent<TutorialMain>();
+		m.m_tutorial1 = part1; m.m_tutorial2 = part2; m.m_login = login;
+		return m;
+	}
+
+	[Fact]
+	public void SecondPartAsksTheNameThenLogsInAndShowsTheLoginBonus()
+	{
+		var user = NewPlayer();
+		SaveData.Player().LangType = 0; SaveData.Player().TutorialProgress = 1;
+		var part1 = Obj("Tutorial1");
+		var ev = EventObj<TutorialEventGacha>("Tutorial2");
+		var login = Obj("LoginBonus"); login.SetActive(false);
+		Main(part1, ev.gameObject, login);
+		Engine.Step();
+		Assert.False(part1.activeSelf);
+		var text = WindowText(ev);
+		Say(text, "・・・はぁ・・・はぁ", "もっともっと強くならないと。。。", "妖精さんこれからもチカラを貸して貰えないかな！", "あれ？そういえば名前を聞いてなかったね");
+		var name = Child(ev, "NameDialog");
+		Engine.Run(50);
+		Assert.True(name.activeSelf); Assert.True(ev.gameObject.activeSelf);
+
+		name.GetComponent<InputField>().text = "ユウ";
+		ev.eventWaitUnLock(name);
+		Say(text, "ユウさん!!", "あなたと一緒なら魔王にだって勝てると思うんだ！", "あんなヤツさっさと倒してこよ！");
+		Assert.False(ev.gameObject.activeSelf);
+		Assert.True(Engine.RunUntil(() => login.activeSelf, 500));
+		Assert.Equal("ユウ", SaveData.Player().Name);
+		Assert.Equal(SaveData.Player().UTFName, user.Name);
+		Engine.RunSeconds(1.5f);
+		Assert.Empty(Engine.ScenesRequested);
+	}
+
+	[Fact]
+	public void TutorialEndLeadsHomeOnTheSameDayAndShowsAnErrorWithoutAUser()
+	{
+		Engine.Prefab("prefab/dialog1", () =>
+		{
+			var d = Obj("dialog1", null, typeof(Dialog1));
+			Obj("Text", Obj("Image", Obj("Window", d.transform, typeof(Image)).transform, typeof(Image)).transform, typeof(Text));
+			return d;
+		});
+		// no uuid: the server refuses, the tutorial tells so and stays
+		SaveData.Player().TutorialProgress = 1;
+		var part = Obj("Tutorial2");
+		Main(Obj("Tutorial1"), part, Obj("LoginBonus"));
+		Engine.Step();
+		part.SetActive(false);
+		Assert.True(Engine.RunUntil(() => Roots("dialog1(Clone)").Any(d => d.GetComponentInChildren<Text>().text == MASTER.GET_TEXT_M("error_text1")), 500));
+
+		var user = NewPlayer();
+		user.LastLogin = Server.Clock();
+		SaveData.Player().TutorialProgress = 0;
+		var part1 = Obj("Tutorial1b");
+		var login = Obj("LoginBonus"); login.SetActive(false);
+		Main(part1, Obj("Tutorial2b"), login);
+		Engine.Step();
+		Assert.False(Roots("Tutorial2b").Any());
+		part1.SetActive(false);
+		Assert.True(Engine.RunUntil(() => Requested("home"), 500));
+		Assert.False(login.activeSelf);
+	}
+
+	[Fact]
+	public void AtbTutorialExplainsThenHandsOverToTheEnemyAndSavesItsFlag()
+	{
+		SaveData.Player().LangType = 0;
+		var ev = EventObj<TutorialEventAtb>();
+		var enemy = Obj("Enemy"); enemy.SetActive(false);
+		ev.m_enemy = enemy;
+		var text = WindowText(ev);
+		Say(text, "あれ？今までとバトル方法が違うみたい・・", "【強敵】と戦うには、このバトルシステムで戦わないとダメみたいね");
+		Assert.True(Engine.RunUntil(() => text.text == "装備している武器のアイコンをタップしてから", 500));
+		Assert.True(Child(ev, "Icon").activeSelf);
+		Tap();
+		Say(text, "私のアイコンをタップで攻撃できるわ");
+		Assert.False(Child(ev, "Icon").activeSelf);
+		Say(text, "複数を選択するとより強い攻撃ができるから、うまく使ってね", "ＨＰが０になったら装備が破壊されるから注意して！");
+		Assert.False(enemy.activeSelf);
+		Say(text, "こいつを倒せれば、いいアイテムが手に入るはず！");
+		Engine.Step();
+		Assert.False(ev.gameObject.activeSelf); Assert.True(enemy.activeSelf);
+		SaveData.Load();
+		Assert.True(SaveData.Player().checkEvent("tutorial_atb2"));
+	}
+
+	[Fact]
+	public void DragonStageEventAdvisesRetireOnlyToALowLevelPlayer()
+	{
+		SaveData.Player().LangType = 1;
+		var ev = EventObj<TutorialEventBattleStage>();
+		ev.setStageEvent("stage10");
+		var text = WindowText(ev);
+		var common = new[] { "Oops!!", "Not a de ... Dragon !!", "And what a bummer Naa ... well to ask",
+			"t has a need to defeat the monsters around in shed damage to Dragon", "Dragon be careful because there may be referred to as new monster!" };
+		Say(text, common);
+		Say(text, "Our forces may not reach the Dragon", "Select 「Retire」 from the top right corner of the button If you do not win likely");
+		Engine.Step();
+		Assert.False(ev.gameObject.activeSelf);
+
+		SaveData.Player().Exp = MASTER.LV_EXP_TBL[9];
+		var strong = EventObj<TutorialEventBattleStage>("Strong");
+		strong.setStageEvent("stage10");
+		text = WindowText(strong);
+		Say(text, common);
+		Say(text, "Our forces defeat the Dragon");
+		Engine.Step();
+		Assert.False(strong.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void ShopEventCallsOutThenOpensTheShop()
+	{
+		SaveData.Player().LangType = 1;
+		Engine.Prefab("prefab/shop", () => Obj("shop", null, typeof(Image)));
+		var ev = EventObj<TutorialEventShop>();
+		ev.setEventData("event_shop");
+		var text = WindowText(ev);
+		Engine.Step();
+		Assert.Equal("<size=30>ho!!</size>", text.text);
+		Tap();
+		Say(text, "<size=45>ho!!</size>", "<size=60>ho!!</size>", "Hey wait Nyah! !", "It great to and defeat the Dragon",
+			"It's recession is just useless guy recently", "It seems to me to buy it you guys if the good ones");
+		Assert.Empty(Roots("shop(Clone)"));
+		Say(text, "Prosperous business!!");
+		Engine.Step();
+		Assert.False(ev);
+		Assert.Single(Roots("shop(Clone)"));
+	}
+
+	[Fact]
+	public void GateEventLoadedByEventCheckTalksThenCloses()
+	{
+		SaveData.Player().LangType = 0;
+		Engine.Prefab("prefab/event/gate", () => { var g = EventObj<StageEvent>("gate"); Child(g, "Bg").SetActive(false); return g.gameObject; });
+		var check = Obj("check", null, typeof(eventCheck)).GetComponent<eventCheck>();
+		check.event_file = "gate"; check.event_key = "event_gate";
+		Engine.Step();
+		var ev = Roots("gate(Clone)").Single().GetComponent<StageEvent>();
+		Say(WindowText(ev), "～～♪", "ワッ！？　ナンダ？？", "メズラシイ　人間　カ", "オレ？　オレ「スペキーオ」\n", "オマエラ　ナカナカ　強ソウダナ", "オレニ　カテバ　特別ナ装備アゲルゾ");
+		Assert.True(Child(ev, "Bg").activeSelf);
+		Say(WindowText(ev), "ウデダメシ　スルカ？");
+		Engine.Step();
+		Assert.False(ev);
+	}
+
+	[Fact]
+	public void TutorialBattleGivesItsDressAndSavesTheProgressOnceTheEnemiesAreGone()
+	{
+		Engine.Prefab("prefab/monster", () => { var m = Obj("monster", null, typeof(Image)); m.tag = "Enemy"; return m; });
+		Engine.Prefab("prefab/dress", () => Obj("dress", null, typeof(Image), typeof(DressButton)));
+		Engine.Prefab("prefab/player", () => Obj("player", null, typeof(Image), typeof(CircleCollider2D), typeof(PlayerCharacter)));
+		var enemies = Obj("Enemies", null, typeof(RectTransform));
+		var canvas = Obj("PlayerCanvas", null, typeof(RectTransform));
+		var list = Obj("DressList", null, typeof(RectTransform), typeof(MissionDressListTuto)).GetComponent<MissionDressListTuto>();
+		list.m_player_canvas = canvas;
+		var main = Obj("Camera", null, typeof(GameMainTuto)).GetComponent<GameMainTuto>();
+		main.m_Enemies = enemies;
+		Engine.Step();
+		var chara = canvas.GetComponentInChildren<PlayerCharacter>();
+		Assert.Equal((1, 99, 21), (chara.ID, chara.HP, chara.ATK)); // 20 and the weapon's base power 1
+		Assert.Empty(SaveData.MDress().MissionDressList);
+		Assert.Equal(1, list.transform.childCount);
+		Assert.Equal(MASTER.GET_STAGE_M("stage1").EnemyId.Count, enemies.transform.childCount);
+		Assert.Equal(1, GLOBAL.SelectStage);
+
+		Engine.Run(10);
+		Assert.Empty(Engine.ScenesRequested);
+		foreach (Transform e in enemies.transform) UnityEngine.Object.Destroy(e.gameObject);
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(new[] { "tutorial" }, Engine.ScenesRequested);
+		SaveData.Load();
+		Assert.Equal(1, SaveData.Player().TutorialProgress);
+	}
 }
