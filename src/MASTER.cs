@@ -454,6 +454,7 @@ public static class MASTER {
 		{"skill11","攻撃力アップ"},
 		{"skill12","スピードアップ"},
 		{"skill13","シールド展開"},
+		{"skill14","ヒール"},
 
 	};
 

@@ -196,7 +196,8 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
-				foreach (var c in go.m_Components.ToList()) DestroyNow(c);
+				foreach (var c in go.m_Components.Skip(1).ToList()) DestroyNow(c);   // [0] is the Transform: it goes with the object
+				go.transform.m_Destroyed = true;
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
 				go.m_Destroyed = true;
 				s_Objects.Remove(go);

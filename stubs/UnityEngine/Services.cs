@@ -117,7 +117,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>The asset database: what the host put in under a path. Art that was not put in comes
-	/// back as a blank placeholder named after its path; anything else not put in comes back null.</summary>
+	/// back as a blank placeholder named after its file (the path's last part); anything else not put in comes back null.</summary>
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
@@ -131,7 +131,7 @@ namespace UnityEngine
 		public static Object Load(string path, Type type)
 		{
 			if (s_Assets.TryGetValue(path, out var o)) return type.IsInstanceOfType(o) ? o : null;
-			return Placeholder(path, type);
+			return Placeholder(path.Substring(path.LastIndexOf('/') + 1), type);   // named after its file, as Unity names an asset
 		}
 		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		internal static Object Placeholder(string name, Type type)
