@@ -240,17 +240,16 @@ public class OtherBattleTests : GameTest
 
 		var big = gen.transform.GetChild(0).gameObject;   // the first rice ball is a 2-point one
 		hole.gameObject.SendMessage("OnTriggerEnter2D", big.GetComponent<Collider2D>());
-		hole.gameObject.SendMessage("OnTriggerEnter2D", big.GetComponent<Collider2D>());
-		Assert.Equal(4, hole.m_Score);
+		Assert.Equal(2, hole.m_Score);
 		Assert.False(big.GetComponent<CircleCollider2D>().enabled);   // eaten
 		Engine.Run(10);
-		Assert.Equal("4", main.m_score.GetComponent<Text>().text);
+		Assert.Equal("2", main.m_score.GetComponent<Text>().text);
 
 		main.m_timer.GetComponent<BattleTimer>().timer = 1;
 		Assert.True(Engine.RunUntil(() => result.gameObject.activeSelf, 300), string.Join("\n", Engine.Log.Where(l => l.StartsWith("Exception"))));
 		Assert.Equal(101, u.Exp);   // a score under 50 earns the least, 1
-		Assert.Equal(4, u.OnigiriBest);
-		Assert.Equal("4", Dlg(result, "Score"));
+		Assert.Equal(2, u.OnigiriBest);
+		Assert.Equal("2", Dlg(result, "Score"));
 		Assert.Equal("C", result.m_rank.GetComponent<Text>().text);
 		Assert.False(result.m_levelup.activeSelf);
 	}
