@@ -135,6 +135,12 @@ public class OtherBattleTests : GameTest
 		Assert.Equal(MASTER.TEXT["skill1"], s.msg.GetComponentInChildren<Text>().text);
 		Engine.Run(60);
 		AssertHit((int)((Dress(1).Atk + Dress(2).Atk) * 1.2f) * 2, 2190 - s.enemy.Hp);
+
+		Assert.True(Engine.RunUntil(() => b.All(x => x.wait == 0), 400));
+		foreach (var x in b.Where(x => x.id <= 2).Take(1).Concat(b.Where(x => x.id == 10).Take(1))) x.Ready();
+		s.attack.Attack();   // a magic dress with an axe: skill 11, power up for the whole party
+		Assert.Equal(MASTER.TEXT["skill11"], s.msg.GetComponentInChildren<Text>().text);
+		Assert.All(b, x => Assert.Equal(600, x.power_up));
 	}
 
 	// ---- Gate battle ----
@@ -276,13 +282,17 @@ public class OtherBattleTests : GameTest
 
 	// ---- Game over ----
 	[Fact]
-	public void GameOver_SendsEquippedDressesBroken_ChangeHomeClearsEquipment()
+	public void GameOver_AtbPartyDown_SendsEquippedDressesBroken_ChangeHomeClearsEquipment()
 	{
 		var u = NewPlayer();
 		Give(u, "dress", 1, 2); Give(u, "dress", 5, 1);
 		SaveData.Equip().Set(0, 1); SaveData.Equip().Set(1, 5);
-		var go = Add<GameOver>("dialog_game_over(Clone)", null, null, typeof(Image));
-		Assert.True(Engine.RunUntil(() => Engine.Log.Any(l => l.StartsWith("通信結果")), 300));
+		Engine.Prefab("prefab/dialog_game_over", () => Obj("dialog_game_over", null, typeof(Image), typeof(GameOver)));
+		var s = AtbScene();
+		Engine.Run(40);
+		foreach (var x in Buttons(s)) x.Damage(99);   // the whole party falls
+		Assert.True(Engine.RunUntil(() => Engine.Log.Any(l => l.StartsWith("通信結果")), 600), string.Join("\n", Engine.Log.Where(l => l.StartsWith("Exception"))));
+		var go = Roots("dialog_game_over(Clone)").Single().GetComponent<GameOver>();
 		Assert.Equal(1, GameServer.Game.Count(u, "dress", 1));
 		Assert.Equal(0, GameServer.Game.Count(u, "dress", 5));
 		Assert.Single(SaveData.Equip().EquipList);   // the dress still owned stays equipped until home
