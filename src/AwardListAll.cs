@@ -23,7 +23,7 @@ public class AwardListAll : MyBehaviour
 		}
 
 
-		for(var i=1; i<MASTER.AWARD.Count+1; i++)
+		for(var i=0; i<MASTER.AWARD.Count; i++)
 		{
 			AWARD_MASTER mass = MASTER.AWARD ["award" + i];
 
