@@ -20,6 +20,8 @@ public class HomeShopTests : GameTest
 	static string PanelText(GameObject dialog, string child) => dialog.transform.Find("Panel/" + child).GetComponent<Text>().text;
 	static GameObject Shown(string name) => Roots(name).FirstOrDefault();
 	static bool Wait(string name) => Engine.RunUntil(() => Shown(name) != null, 600);
+	// lets any request on the way come back and be handled
+	static void Settle() { Engine.RunUntil(() => WWW.Pending == 0, 300); Engine.Run(5); }
 	static string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
 
 	static GachaCursor GachaScreen()
@@ -74,7 +76,9 @@ public class HomeShopTests : GameTest
 		// the ad service not ready: after ten seconds the apology, nothing sent
 		cursor.addTicket();
 		Engine.Run(310);
+		Settle();
 		Assert.NotNull(Shown("dialog_sorry(Clone)"));
+		Assert.Null(Shown("gacha_result(Clone)"));
 		Assert.Equal(3, user.Money);
 
 		Advertisement.Initialize("1");
@@ -199,7 +203,7 @@ public class HomeShopTests : GameTest
 		Engine.Run(2);
 		Button(shop, 1).eventBtn();     // 1000 points
 		cursor.runGachaExec(1);         // no ticket saved
-		Engine.RunSeconds(1);
+		Settle();
 		Assert.Null(Shown("gacha_result(Clone)"));
 		Assert.Null(Shown("dialog1(Clone)"));
 		Assert.Equal((500, 3), (user.Point, user.Money));
@@ -229,23 +233,25 @@ public class HomeShopTests : GameTest
 		Assert.Equal(new[] { "scene_gate" }, Engine.ScenesRequested);
 	}
 
+	static void AwardPrefab() => Engine.Prefab("prefab/btn_award", () =>
+	{
+		var b = Obj("btn_award", null, typeof(Image), typeof(btnAward));
+		var icon = Obj("icon", b.transform, typeof(Image));
+		Obj("Text", icon.transform, typeof(Text));
+		Obj("Name", b.transform, typeof(Text));
+		Obj("Info", b.transform, typeof(Text));
+		var button = Obj("Button", b.transform, typeof(Button));
+		Obj("Text", button.transform, typeof(Text));
+		return b;
+	});
+
 	[Fact]
 	public void AwardListShowsEveryAwardAndClaimingOneMakesItTheTitle()
 	{
 		var user = NewPlayer();
 		SaveData.Player().TWEET_NUM = 5;
 		ResultPrefab(); Dialog1Prefab();
-		Engine.Prefab("prefab/btn_award", () =>
-		{
-			var b = Obj("btn_award", null, typeof(Image), typeof(btnAward));
-			var icon = Obj("icon", b.transform, typeof(Image));
-			Obj("Text", icon.transform, typeof(Text));
-			Obj("Name", b.transform, typeof(Text));
-			Obj("Info", b.transform, typeof(Text));
-			var button = Obj("Button", b.transform, typeof(Button));
-			Obj("Text", button.transform, typeof(Text));
-			return b;
-		});
+		AwardPrefab();
 		var window = Obj("AwardWindow", null, typeof(Image));
 		var list = Obj("List", window.transform, typeof(Image), typeof(AwardListAll));
 		Engine.Run(2);
@@ -261,6 +267,29 @@ public class HomeShopTests : GameTest
 		Assert.NotNull(SaveData.Award().check(2));
 		Assert.Equal(4, user.Money);
 		Assert.Equal(MASTER.GET_DRESS_M("ticket1").Name, PanelText(Shown("gacha_result(Clone)"), "Name"));
+		Assert.False(window);
+	}
+
+	[Fact]
+	public void AClaimedAwardIsWornAgainWithoutAskingTheServer()
+	{
+		var user = NewPlayer();
+		SaveData.Award().Add(3);
+		ResultPrefab(); Dialog1Prefab(); AwardPrefab();
+		var window = Obj("AwardWindow", null, typeof(Image));
+		var list = Obj("List", window.transform, typeof(Image), typeof(AwardListAll));
+		Engine.Run(2);
+		btnAward Award(int id) => list.GetComponentsInChildren<btnAward>().Single(b => b.Id == id);
+		string Label(int id) => Award(id).transform.Find("Button/Text").GetComponent<Text>().text;
+		Assert.Equal(MASTER.GET_TEXT_M("change"), Label(3));
+		Assert.Equal(MASTER.GET_TEXT_M("gettable"), Label(4));
+		Assert.False(Award(4).transform.Find("Button").GetComponent<Button>().interactable);
+
+		Award(3).btn();
+		Settle();
+		Assert.Equal(3, SaveData.Player().AWARD_ID);
+		Assert.Null(Shown("gacha_result(Clone)"));
+		Assert.Equal(3, user.Money);
 		Assert.False(window);
 	}
 
