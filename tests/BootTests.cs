@@ -55,7 +55,7 @@ public class BootTests : GameTest
 	public void WithoutTheAssetObjectTheCharacterArtIsTheShopPlaceholder()
 	{
 		var shop = new GameObject("shop").AddComponent<MyBehaviour>();
-		Assert.Equal("shop/shop_chara00", shop.GetCharacterTexture(3).texture.name);
+		Assert.Equal("shop_chara00", shop.GetCharacterTexture(3).texture.name);
 	}
 
 	[Fact]

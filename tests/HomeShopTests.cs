@@ -329,8 +329,8 @@ public class HomeShopTests : GameTest
 		var total = Rows(tab.total);
 		Assert.Equal(Math.Min(100, Server.Users.Count), total.Count);
 		Assert.Equal(new[] { "勇者 ポイント:2000000000", "Knight ポイント:1900000000" }, total.Take(2).Select(Row));
-		Assert.Equal("ranking/bottun_Ranking_1", total[0].Find("Icon").GetComponent<Image>().sprite.name);
-		Assert.Equal("ranking/64/jp", total[1].Find("country").GetComponent<Image>().sprite.name);
+		Assert.Equal("bottun_Ranking_1", total[0].Find("Icon").GetComponent<Image>().sprite.name);
+		Assert.Equal("jp", total[1].Find("country").GetComponent<Image>().sprite.name);
 
 		tab.ActiveOnigiri();
 		Assert.False(tab.total.activeSelf);
@@ -385,12 +385,12 @@ public class HomeShopTests : GameTest
 		Engine.Run(2);
 		var catalog = Shown("catalog(Clone)");
 		string[] Dresses(int t) => catalog.transform.GetChild(t).Cast<Transform>().Select(i => i.GetComponent<Image>().sprite.name).ToArray();
-		Assert.Equal(new[] { 1, 2, 3, 4 }.Select(i => "dress/weapon_a0" + i), Dresses(0));
-		Assert.Equal(new[] { "dress/weapon_a05", "dress/weapon_a06", "dress/weapon_a07" }, Dresses(1));
-		Assert.Equal(new[] { "dress/weapon_a08", "dress/weapon_a09", "dress/weapon_a11" }, Dresses(2));
-		Assert.Equal(new[] { "dress/weapon_a10" }, Dresses(3));
+		Assert.Equal(new[] { 1, 2, 3, 4 }.Select(i => "weapon_a0" + i), Dresses(0));
+		Assert.Equal(new[] { "weapon_a05", "weapon_a06", "weapon_a07" }, Dresses(1));
+		Assert.Equal(new[] { "weapon_a08", "weapon_a09", "weapon_a11" }, Dresses(2));
+		Assert.Equal(new[] { "weapon_a10" }, Dresses(3));
 		var sword = catalog.transform.GetChild(1).GetChild(0);
-		Assert.Equal("item/LV_SWARD", sword.Find("type").GetComponent<Image>().sprite.name);
+		Assert.Equal("LV_SWARD", sword.Find("type").GetComponent<Image>().sprite.name);
 		Assert.Equal("80%", sword.Find("per").GetComponent<Text>().text);
 	}
 }

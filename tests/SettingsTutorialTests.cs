@@ -64,13 +64,13 @@ public class SettingsTutorialTests : GameTest
 
 		Assert.Equal("Rin", input.text);
 		Assert.True(ja.isOn); Assert.False(en.isOn);
-		Assert.Equal("ranking/64/unknown", flag.sprite.name);
+		Assert.Equal("unknown", flag.sprite.name);
 		Assert.Equal(MASTER.COUNTRY_TBL.Length, list.transform.childCount);
 		var japan = list.transform.Cast<Transform>().Single(t => t.GetComponentInChildren<Text>().text == "Japan").gameObject;
-		Assert.Equal("ranking/64/Japan", japan.transform.GetChild(0).GetComponent<Image>().sprite.name);
+		Assert.Equal("Japan", japan.transform.GetChild(0).GetComponent<Image>().sprite.name);
 
 		japan.GetComponent<btnCountryList>().eventBtn(japan);
-		Assert.Equal("ranking/64/Japan", flag.sprite.name);
+		Assert.Equal("Japan", flag.sprite.name);
 		Assert.False(list.activeSelf);
 
 		input.text = "Ken"; dc.InputFieldName();
