@@ -196,9 +196,9 @@ namespace UnityEngine
 			if (obj is GameObject go)
 			{
 				foreach (Transform child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
-				foreach (var c in go.m_Components.ToList()) DestroyNow(c);
+				foreach (var c in go.m_Components.ToList()) if (!(c is Transform)) DestroyNow(c);
 				go.transform.m_Parent?.m_Children.Remove(go.transform);
-				go.m_Destroyed = true;
+				go.m_Destroyed = go.transform.m_Destroyed = true;
 				s_Objects.Remove(go);
 			}
 			else if (obj is Transform t) DestroyNow(t.gameObject);
