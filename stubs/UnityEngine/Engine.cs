@@ -249,7 +249,7 @@ namespace UnityEngine
 			{
 				var cc = (Component)c.MemberwiseCopy();
 				cc.m_GameObject = go;
-				if (cc is MonoBehaviour mb) { mb.m_Awoken = false; mb.m_Started = false; }
+				if (cc is MonoBehaviour mb) { mb.m_Awoken = false; mb.m_Started = false; FreshFields(mb); }
 				go.m_Components.Add(cc);
 				map[c] = cc;
 			}
@@ -264,6 +264,24 @@ namespace UnityEngine
 				t.m_Children.Add(cg.transform);
 			}
 			return go;
+		}
+		// a script's fields that the engine does not serialize and that hold an object (ArrayList,
+		// Hashtable, a plain class) start in the copy as in a new instance, not shared with the original
+		static void FreshFields(MonoBehaviour mb)
+		{
+			Type type = mb.GetType();
+			if (type.Assembly == typeof(MonoBehaviour).Assembly) return;
+			object fresh = null;
+			for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object v = f.GetValue(mb);
+					if (v == null || f.FieldType.IsValueType || v is Object || v is string || v is Array) continue;
+					bool serialized = f.IsPublic && (v is IList && v.GetType().IsGenericType || v.GetType().IsSerializable && !(v is ICollection) && v.GetType().Assembly != typeof(object).Assembly);
+					if (serialized) continue;
+					fresh = fresh ?? Activator.CreateInstance(type, true);
+					f.SetValue(mb, f.GetValue(fresh));
+				}
 		}
 		// fields that refer to objects inside the copied tree point at their copies
 		static void Repoint(Object o, Dictionary<Object, Object> map)
