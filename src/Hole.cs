@@ -68,7 +68,7 @@ public class Hole : MyBehaviour
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if (other.gameObject.tag == "Enemy") {
-			other.gameObject.SendMessage("callApplyDead",getHoleSize());
+			other.gameObject.SendMessage("callApplyDead",(int)getHoleSize());
 			HoleEffect();
 		}
 	}
