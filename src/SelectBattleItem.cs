@@ -13,7 +13,7 @@ public class UseItem
     {
         id = _id;
         num = _num;
-        iid = 0;
+        this.iid = iid;
     }
 
 }
@@ -38,7 +38,7 @@ public class SelectBattleItem : MonoBehaviour
         {
             if (data.value > 0 && data.type == "item")
             {
-                list.Add(new UseItem("item" + data.id, data.value));
+                list.Add(new UseItem("item" + data.id, data.value, data.id));
             }
         }
 
