@@ -68,6 +68,17 @@ public abstract class GameTest : IDisposable
 		return d;
 	});
 
+	// prefab/gacha_result as the result jobs fill it: Panel with Name, Info and icon.
+	protected static GameObject ResultPrefab() => Engine.Prefab("prefab/gacha_result", () =>
+	{
+		var d = Obj("gacha_result", null, typeof(DialogGachaResult));
+		var panel = Obj("Panel", d.transform, typeof(Image));
+		Obj("Name", panel.transform, typeof(Text));
+		Obj("Info", panel.transform, typeof(Text));
+		Obj("icon", panel.transform, typeof(Image));
+		return d;
+	});
+
 	protected static bool Requested(string scene) => Engine.ScenesRequested.Contains(scene);
 	protected static IEnumerable<GameObject> Roots(string name) => UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.name == name);
 }

@@ -51,13 +51,6 @@ public class HomeScreenTests : GameTest
 		Input.SetMouseButton(false); Engine.Step();
 	}
 
-	// dialog1 as Dialog1.setText reads it
-	static void Alert() => Engine.Prefab("prefab/dialog1", () =>
-	{
-		var d = Obj("dialog1", null, typeof(Dialog1));
-		Obj("Text", Obj("Image", Obj("Panel", d.transform).transform).transform, typeof(Text));
-		return d;
-	});
 
 	static void Restart()
 	{
@@ -317,7 +310,7 @@ public class HomeScreenTests : GameTest
 	[Fact]
 	public void DraggingToAStageAndTappingTheGirlOpensItAndOkStartsTheBattle()
 	{
-		Alert();
+		Dialog1Prefab();
 		SaveData.Player().LangType = 0;
 		SaveData.Player().CurrentMission = 2;
 		SaveData.Mission().check(103).Hole = 5;
@@ -397,7 +390,7 @@ public class HomeScreenTests : GameTest
 	[Fact]
 	public void TappingTheGateIconsLeadsToSpekioAndTheStrongEnemyBattle()
 	{
-		Alert();
+		Dialog1Prefab();
 		Engine.Prefab("prefab/dialog_select", () =>
 		{
 			var d = Obj("dialog_select", null, typeof(Canvas), typeof(DialogSelect));

@@ -6,16 +6,6 @@ using Xunit;
 
 public class HomeShopTests : GameTest
 {
-	// prefab/gacha_result as the result jobs fill it: Panel with Name, Info and icon.
-	static GameObject ResultPrefab() => Engine.Prefab("prefab/gacha_result", () =>
-	{
-		var d = Obj("gacha_result", null, typeof(DialogGachaResult));
-		var panel = Obj("Panel", d.transform, typeof(Image));
-		Obj("Name", panel.transform, typeof(Text));
-		Obj("Info", panel.transform, typeof(Text));
-		Obj("icon", panel.transform, typeof(Image));
-		return d;
-	});
 
 	static string PanelText(GameObject dialog, string child) => dialog.transform.Find("Panel/" + child).GetComponent<Text>().text;
 	static GameObject Shown(string name) => Roots(name).FirstOrDefault();

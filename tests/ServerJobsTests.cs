@@ -10,14 +10,6 @@ using Xunit;
 /// against the stand-in server on loopback.</summary>
 public class ServerJobsTests : GameTest
 {
-	// dialog1 as Dialog1.setText reads it: a child holding Image/Text
-	static void DialogPrefab() => Engine.Prefab("prefab/dialog1", () =>
-	{
-		var d = Obj("dialog1", null, typeof(Dialog1));
-		var image = Obj("Image", Obj("Panel", d.transform).transform, typeof(Image));
-		Obj("Text", image.transform, typeof(Text));
-		return d;
-	});
 	static GameObject LastDialog() => Roots("dialog1(Clone)").LastOrDefault();
 	static string DialogText(GameObject d) => d.transform.Find("Panel/Image/Text").GetComponent<Text>().text;
 
@@ -98,7 +90,7 @@ public class ServerJobsTests : GameTest
 	[Fact]
 	public void TransferCodeShownOnTheOldDeviceMovesTheAccountToTheNewOne()
 	{
-		DialogPrefab();
+		Dialog1Prefab();
 		var old = NewPlayer();
 		NewTitle().clickTransfer();
 		Wait(() => LastDialog() != null);
@@ -193,7 +185,7 @@ public class ServerJobsTests : GameTest
 	[Fact]
 	public void ErrorAnswerFailedConnectionAndInvalidUserOpenDialog1()
 	{
-		DialogPrefab();
+		Dialog1Prefab();
 		// an error_code answer (unknown user): error_text<N>, back to the title
 		SaveData.Player().UserId = 999999;
 		SaveData.Save();

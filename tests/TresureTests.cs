@@ -14,15 +14,6 @@ public class TresureTests : GameTest, IDisposable
 	public TresureTests() { m_Clock = Server.Clock; Server.Clock = () => Now; }
 	public new void Dispose() { Server.Clock = m_Clock; base.Dispose(); }
 
-	static void ResultPrefab() => Engine.Prefab("prefab/gacha_result", () =>
-	{
-		var d = Obj("gacha_result", null, typeof(DialogGachaResult));
-		var panel = Obj("Panel", d.transform, typeof(Image));
-		Obj("Name", panel.transform, typeof(Text));
-		Obj("Info", panel.transform, typeof(Text));
-		Obj("icon", panel.transform, typeof(Image));
-		return d;
-	});
 	static GameObject[] Results() => Roots("gacha_result(Clone)").ToArray();
 	static string Shown(GameObject d) => d.transform.Find("Panel/Name").GetComponent<Text>().text;
 
