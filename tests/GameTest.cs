@@ -25,14 +25,20 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
 		Engine.Reset();
 		NotifyLocal.Alarms.Clear();
-		foreach (var f in typeof(SaveData).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) f.SetValue(null, null);
 		GLOBAL.SelectStage = -1; GLOBAL.MainState = STATE.NONE; GLOBAL.BattleUseItem.Clear(); GLOBAL.BattleCombo = 0;
-		SaveData.Load();
+		ReloadSave();
 	}
 
 	public void Dispose()
 	{
 		if (Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
+	}
+
+	/// <summary>Drops the save data in memory and loads it again from PlayerPrefs, as a new start does.</summary>
+	protected static void ReloadSave()
+	{
+		foreach (var f in typeof(SaveData).GetFields(BindingFlags.Static | BindingFlags.NonPublic)) f.SetValue(null, null);
+		SaveData.Load();
 	}
 
 	protected static string ServerUrl => s_Server.Urls.First();

@@ -52,11 +52,6 @@ public class HomeScreenTests : GameTest
 	}
 
 
-	static void Restart()
-	{
-		foreach (var f in typeof(SaveData).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)) f.SetValue(null, null);
-		SaveData.Load();
-	}
 
 	[Fact]
 	public void MainSceneShowsTheChosenScreenAloneWithItsPlate()
@@ -107,7 +102,7 @@ public class HomeScreenTests : GameTest
 		ms.changeHome(); ms.changeMission(); Engine.Step();
 		ms.changeHome(); ms.changeMission(); Engine.Step();
 		var ev = Assert.Single(Roots("event_shop(Clone)"));
-		Restart();
+		ReloadSave();
 		Assert.True(SaveData.Player().checkEvent("event_shop"));
 
 		UnityEngine.Object.Destroy(ev);
@@ -358,7 +353,7 @@ public class HomeScreenTests : GameTest
 		Engine.Step();
 		Assert.Equal(9, main.m_cursor);
 		Assert.Equal(-178f, cam.transform.position.z, 0.01f);
-		Restart();
+		ReloadSave();
 		Assert.Equal(2, SaveData.Player().CurrentMission);
 		Drag(main, 360, 600, 300);
 		Assert.Equal(9, main.m_cursor);

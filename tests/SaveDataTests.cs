@@ -17,8 +17,7 @@ public class SaveDataTests : GameTest
 
 		// a new start: PlayerPrefs read back from its file, the in-memory save data dropped
 		Engine.Reset();
-		foreach (var f in typeof(SaveData).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)) f.SetValue(null, null);
-		SaveData.Load();
+		ReloadSave();
 
 		Assert.Equal("テスト", SaveData.Player().Name);
 		Assert.Equal(42, SaveData.Player().UserId);

@@ -16,11 +16,6 @@ public class ServerJobsTests : GameTest
 	static void Wait(Func<bool> done) => Assert.True(Engine.RunUntil(done, 1000), "timed out; log:\n" + string.Join("\n", Engine.Log.TakeLast(20)));
 
 	static void NoException() => Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception") || l.StartsWith("Error"));
-	static void Reload()
-	{
-		foreach (var f in typeof(SaveData).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)) f.SetValue(null, null);
-		SaveData.Load();
-	}
 
 	static Title NewTitle()
 	{
@@ -74,14 +69,14 @@ public class ServerJobsTests : GameTest
 		Assert.Equal(users, Server.Users.Count);
 		string uuid = SaveData.Player().UUID;
 		Assert.True(Guid.TryParse(uuid, out _));
-		Reload();
+		ReloadSave();
 		Assert.Equal(uuid, SaveData.Player().UUID);
 
 		SaveData.Player().UserId = 5;
 		SaveData.Save();
 		NewTitle().clickReset();
 		Wait(() => Requested("title"));
-		Reload();
+		ReloadSave();
 		Assert.Equal("", SaveData.Player().UUID);
 		Assert.Equal(-1, SaveData.Player().UserId);
 		NoException();
@@ -115,7 +110,7 @@ public class ServerJobsTests : GameTest
 		config.eventOk();
 		Wait(() => SaveData.Player().UserId == old.Id);
 		Assert.Equal(uuid, old.Uuid);
-		Reload();
+		ReloadSave();
 		Assert.Equal(old.Id, SaveData.Player().UserId);
 		NoException();
 	}
@@ -177,7 +172,7 @@ public class ServerJobsTests : GameTest
 		Wait(() => SaveData.Item().check(6, "dress") != null);
 		Assert.Null(SaveData.Item().check(3, "dress"));
 		Assert.Null(SaveData.Equip().GetIndex(0));
-		Reload();
+		ReloadSave();
 		Assert.Equal(1, SaveData.Item().check(6, "dress").value);
 		NoException();
 	}

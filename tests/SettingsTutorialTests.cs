@@ -6,11 +6,6 @@ public class SettingsTutorialTests : GameTest
 {
 	static void Tap() { Input.SetMouseButton(true); Engine.Step(); Input.SetMouseButton(false); Engine.Step(); }
 
-	static void ReloadSave()
-	{
-		foreach (var f in typeof(SaveData).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)) f.SetValue(null, null);
-		SaveData.Load();
-	}
 
 	// An event window as the event prefabs hold it: Window/Text, Cinema, the characters and the views it switches.
 	static T EventObj<T>(string name = "Event") where T : Component
