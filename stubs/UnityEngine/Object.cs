@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -59,11 +60,6 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type) => Engine.FindObjects(type).FirstOrDefault();
 
 		internal Object MemberwiseCopy() => (Object)MemberwiseClone();
-	}
-
-	static class RuntimeHelpers
-	{
-		public static int GetHashCode(object o) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(o);
 	}
 
 	public sealed class GameObject : Object
