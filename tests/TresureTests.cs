@@ -7,7 +7,8 @@ using Xunit;
 /// treasure scene with its chests. The server's clock is fixed for each test.</summary>
 public class TresureTests : GameTest, IDisposable
 {
-	const int Now = 1800000000;
+	// today's clock, made odd: a float can't hold it (unix seconds come through a float only to a multiple of 128)
+	static readonly int Now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() | 1;
 	const int Hunt = 6 * 3600;
 	readonly Func<long> m_Clock;
 

@@ -50,7 +50,7 @@ public class JSONObject
 
 	/// <summary>A string's text; a number comes back as its text too.</summary>
 	public string str => m_Token is JValue v && v.Value != null ? System.Convert.ToString(v.Value, CultureInfo.InvariantCulture) : null;
-	public float n => type == Type.NUMBER ? m_Token.Value<float>() : 0f;
+	public double n => type == Type.NUMBER ? m_Token.Value<double>() : 0d;
 	public bool b => type == Type.BOOL && m_Token.Value<bool>();
 
 	public override string ToString() => m_Token.ToString(Newtonsoft.Json.Formatting.None);
