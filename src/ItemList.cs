@@ -19,6 +19,13 @@ public class ItemList : MyBehaviour
         maxcount += maxnum;
         maxcount++;
 
+        // 既存のボタンを削除する
+        foreach (Transform t in gameObject.transform)
+        {
+            t.gameObject.SetActive(false);
+            GameObject.Destroy(t.gameObject);
+        }
+
         // ボタンを先に作成する(LOCKの分を増やす)
         for (int i = 0; i < maxcount; i++)
         {

@@ -10,14 +10,14 @@ public class HomeScreenTests : GameTest
 	static readonly string[] Parts = { "Name", "Atk", "Hp", "Speed", "Skill" };
 
 	// MainScene as the home scene holds it: a child per screen, the header plate, the widgets
-	static MainScene Main()
+	static MainScene Main(GameObject dressList = null)
 	{
 		var go = new GameObject("Main");
 		go.SetActive(false);
 		foreach (var n in Screens) Obj(n, go.transform);
 		go.AddComponent<AudioSource>();
 		var ms = go.AddComponent<MainScene>();
-		ms.m_dressList = Obj("EquipList"); ms.m_footer = Obj("Footer"); ms.m_state_plate = Obj("Plate", null, typeof(Image));
+		ms.m_dressList = dressList ?? Obj("EquipList"); ms.m_footer = Obj("Footer"); ms.m_state_plate = Obj("Plate", null, typeof(Image));
 		ms.m_mission_icons = Obj("Icons"); ms.m_mission_chara = Obj("Chara"); ms.m_mission_select = Obj("Select");
 		go.SetActive(true);
 		return ms;
@@ -148,8 +148,9 @@ public class HomeScreenTests : GameTest
 		Assert.Equal("bg02", Art(bg.sprite));
 	}
 
-	// the slot list (root EquipList), the owned-dress picker (root ItemList) and the plate
-	static ItemList EquipScreen(out GameObject plate, out GameObject picker, out Text count)
+	// the equipment screen as the home scene joins it: the slot list (root EquipList) that MainScene
+	// shows as its dress list, the owned-dress picker (root ItemList), the count and the Equip screen's plate
+	static ItemList EquipScreen(out MainScene ms, out GameObject plate, out GameObject picker, out Text count)
 	{
 		foreach (var (name, type, text) in new[] { ("btn_equip", typeof(btnEquip), "num"), ("btn_itemlist", typeof(btnItemList), "Text") })
 			Engine.Prefab("prefab/" + name, () =>
@@ -168,7 +169,8 @@ public class HomeScreenTests : GameTest
 		c.GetComponent<EquipDressCount>().m_obj = list.gameObject;
 		list.m_obj = c;
 		count = c.GetComponent<Text>();
-		plate = Plate(Obj("Equip").transform);
+		ms = Main(list.gameObject);
+		plate = Plate(ms.transform.Find("Equip"));
 		return list;
 	}
 
@@ -182,10 +184,12 @@ public class HomeScreenTests : GameTest
 		SaveData.Item().Add(5, "dress", 1); SaveData.Item().Add(9, "dress", 1);
 		SaveData.TempItem().Add(1, "power", 3);
 		SaveData.Equip().Set(0, 9); // no longer on the server
-		var list = EquipScreen(out var plate, out var picker, out var count);
-		Engine.Run(2);
+		var list = EquipScreen(out var ms, out var plate, out var picker, out var count);
+		ms.changeEquip(); Engine.Run(2);
+		ms.changeHome(); ms.changeEquip(); Engine.Run(2);   // a second visit: still one set of slots
 		var slots = list.GetComponentsInChildren<btnEquip>();
 		Assert.Equal(SaveData.MaxEquipDressNum() + 1, slots.Length);
+		Assert.Equal("1/2", count.text);
 		Assert.Equal(new[] { 0, 1 }, slots.Take(2).Select(s => s.Index));
 		Assert.False(slots[2].GetComponent<Button>().interactable);
 		Assert.Equal("LV5", Txt(slots[2].gameObject, "num"));
@@ -220,7 +224,7 @@ public class HomeScreenTests : GameTest
 	[Fact]
 	public void PickerOffersOnlyUnequippedCopiesAndSlotsGrowWithLevel()
 	{
-		var list = EquipScreen(out _, out var picker, out _);
+		EquipScreen(out _, out _, out var picker, out _);
 		var all = picker.GetComponentInChildren<ItemListAll>(true);
 		SaveData.Item().Add(3, "dress", 2); SaveData.Item().Add(5, "dress", 1); SaveData.Item().Add(1, "ticket", 4);
 		SaveData.Equip().Set(0, 3);
