@@ -110,7 +110,7 @@ public static class MASTER {
 	/// last argument is a slash-separated path string.
 	/// </summary>
 	public static readonly Dictionary<string, AWARD_MASTER> AWARD = new Dictionary<string, AWARD_MASTER> () {
-		{"award0", new AWARD_MASTER(1,1,1,1,1,"item/scratch_on_stone_half")},
+		{"award0", new AWARD_MASTER(0,1,1,1,1,"item/scratch_on_stone_half")},
 		{"award1", new AWARD_MASTER(1,1,1,1,1,"item/scratch_on_stone_half")},
 		{"award2", new AWARD_MASTER(2,1,5,1,1,"login/scratch_on_stone")},
 		{"award3", new AWARD_MASTER(3,1,10,1,1,"item/LV_AX")},

@@ -246,7 +246,7 @@ public class HomeShopTests : GameTest
 		var list = Obj("List", window.transform, typeof(Image), typeof(AwardListAll));
 		Engine.Run(2);
 		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Exception"));
-		Assert.Equal(MASTER.AWARD.Count, list.transform.childCount);
+		Assert.Equal(Enumerable.Range(0, MASTER.AWARD.Count), list.GetComponentsInChildren<btnAward>().Select(b => b.Id));
 
 		var award2 = list.GetComponentsInChildren<btnAward>().Single(b => b.Id == 2);
 		Assert.True(award2.transform.Find("Button").GetComponent<Button>().interactable);
