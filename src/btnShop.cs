@@ -82,6 +82,7 @@ public class btnShop : MyBehaviour {
 
         m_parent.setVoice();
 		SaveData.TempItem().Add(ID,"item",1);
+		SaveData.Save();
 
 		GameObject prefab_result = (GameObject)Resources.Load("prefab/gacha_result");
 		GameObject ch_result = Instantiate(prefab_result);

@@ -175,6 +175,7 @@ public class HomeShopTests : GameTest
 		Assert.True(Wait("gacha_result(Clone)"));
 		Engine.Step();
 		Assert.Equal(200, user.Point);
+		ReloadSave();
 		Assert.Equal(200, SaveData.Player().Point);
 		Assert.Equal(1, SaveData.TempItem().check(0).value);
 		Assert.Equal(MASTER.GET_DRESS_M("item0").Name, PanelText(Shown("gacha_result(Clone)"), "Name"));
