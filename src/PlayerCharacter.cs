@@ -303,8 +303,10 @@ public class PlayerCharacter : Scene {
 			GameObject obj = Instantiate(prefabDead); 
 			ArmerBreak ab = obj.GetComponent<ArmerBreak>();
 			ab.insStart ();
+			ab.m_dress_list.GetComponent<MissionDressList> ().NextCard ();
 
 			obj.SetActive (true);
+			GameObject.Destroy (obj,2.0f);
 
 			GameMain m = m_main_game.GetComponent<GameMain>();
 			m.dressBreak (ID);

@@ -287,9 +287,9 @@ public class StageBattleTests : GameTest
 	}
 
 	[Fact]
-	public void EnemyRockAndMagicBreakTheDressWhichIsReportedAtTheClear()
+	public void EnemyRockAndMagicBreakTheDressWhichHandsOverAndIsReportedAtTheClear()
 	{
-		var user = Player(8);
+		var user = Player(8, 5);
 		var b = Stage(1);
 		Engine.Run(40);
 		var pc = b.Player;
@@ -316,12 +316,15 @@ public class StageBattleTests : GameTest
 		Assert.True(cut.m_girl_obj.transform.localScale.x < 0.1f);
 		Engine.Run(40);
 		Assert.Equal(1f, cut.m_girl_obj.transform.localScale.x);
-		Assert.Null(b.Player);   // the broken dress fades away; the enemy stays
+		Assert.Equal(5, b.Player.ID);   // the broken dress fades away and the next one takes over; the enemy stays
+		Engine.RunSeconds(2);
+		Assert.True(cut == null);
 
 		// the battle goes on to its clear, which reports the broken dress
 		IntoHole(b, foe);
 		Assert.True(Ended(b));
 		Assert.Equal(0, GameServer.Game.Count(user, "dress", 8));
+		Assert.Equal(1, GameServer.Game.Count(user, "dress", 5));
 		Assert.Null(SaveData.Equip().GetIndex(0));
 		NoExceptions();
 	}
