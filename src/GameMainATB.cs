@@ -63,24 +63,6 @@ public class GameMainATB : GameMain
 		}
 	}
 
-	public void connectResult (string _text)
-	{
-		base.connectResult (_text);
-		SaveData.Save ();
-		JSONObject json = new JSONObject (_text);
-		if (!json.HasField ("error_code")) {
-			MissionResult mr = m_Result.GetComponent<MissionResult> ();
-			m_Result.SetActive (true);
-			connectResultDetail (json);
-			Debug.Log ("経験地2:" + m_mission_exp + ":" + m_mission_money + " SAVE:" + SaveData.Player ().Exp);
-			if (json.HasField ("view_add_item_id")) {
-				UseItem item = new UseItem (json ["view_add_item_id"].str, (int)json ["view_add_item_num"].n, (int)json ["view_add_item_num"].n);
-				m_getitems.Add (item);
-			}
-			mr.initResult (m_mission_exp, m_mission_money, m_getitems, m_breaklist);
-		}
-	}
-
 	public void ResultConnect (int _exp, int _money, ArrayList _break)
 	{
 
@@ -107,6 +89,7 @@ public class GameMainATB : GameMain
 				_exp = 300 * _break.Count;
 			}
 		}
+		m_mission_exp = _exp;
 
 		Hashtable parameter = new Hashtable ();
 		parameter.Add ("user_id", SaveData.Player ().UserId);

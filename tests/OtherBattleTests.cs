@@ -83,6 +83,7 @@ public class OtherBattleTests : GameTest
 	public void AtbBattle_PartyFromEquipment_AttacksBoss_BossHitsBack_KillEndsWithMissionClear()
 	{
 		var u = NewPlayer();
+		u.Exp = 155; SaveData.Player().Exp = 155;   // level 4, five short of level 5
 		Give(u, "dress", 1, 1); Give(u, "dress", 5, 1);
 		SaveData.Equip().Set(0, 1); SaveData.Equip().Set(1, 5);
 		var s = AtbScene();
@@ -107,7 +108,10 @@ public class OtherBattleTests : GameTest
 		s.attack.Attack();
 		Assert.True(Engine.RunUntil(() => s.result.gameObject.activeSelf, 1500), string.Join("\n", Engine.Log.Where(l => l.StartsWith("Exception"))));
 		Assert.Equal(0, s.enemy.Hp);
-		Assert.Equal(10, u.Exp);   // the ATB clear sends 1% of the exp, at least 10
+		Assert.Equal(165, u.Exp);   // the ATB clear sends 1% of the exp, at least 10
+		Assert.Equal("10", Dlg(s.result, "Score"));
+		Assert.Equal(1, s.result.m_levelup.transform.childCount);   // one banner
+		Assert.Equal("LEVEL UP 4→5\n", s.result.m_levelup.GetComponent<LevelUp>().m_text.transform.Find("Text").GetComponent<Text>().text);
 		Assert.Contains(SaveData.Mission().MissionList.Cast<MissionData>(), m => m.Id == 9001);
 		Assert.Equal(MASTER.GET_CLEAR_M("clear2"), Dlg(s.result, "ClearText"));
 	}
