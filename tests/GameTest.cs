@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
 			Server = (GameServer.Game)s_Server.Services.GetService(typeof(GameServer.Game));
 			Network.BaseUrl = s_Server.Urls.First() + "/";
 		}
+		Server.Rng = new System.Random();
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
 		Engine.Reset();
 		NotifyLocal.Alarms.Clear();
@@ -42,6 +43,9 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static string ServerUrl => s_Server.Urls.First();
+
+	/// <summary>A server Rng whose every draw is the lowest, so that each chance is met.</summary>
+	protected sealed class Lucky : System.Random { public override int Next(int maxValue) => 0; }
 
 	/// <summary>A user made on the stand-in server and saved as the player.</summary>
 	protected static GameServer.User NewPlayer(string uuid = null)

@@ -149,9 +149,10 @@ public class OtherBattleTests : GameTest
 
 	// ---- Gate battle ----
 	[Fact]
-	public void GateBattle_BossDown_ThreeChestResult_LastChestLeadsHome()
+	public void GateBattle_BossDown_ThreeChestResultWithTheDressFound_LastChestLeadsHome()
 	{
 		var u = NewPlayer();
+		Server.Rng = new Lucky();   // the arena clear finds the dress
 		GLOBAL.SelectStage = 9997;
 		Engine.Prefab("prefab/monster", () =>
 		{
@@ -187,11 +188,12 @@ public class OtherBattleTests : GameTest
 		Assert.Equal(3, gt.items.Count);
 
 		DialogGachaResult last = null;
+		var found = new[] { "gold0", "dress10", "gold0" };
 		for (int i = 0; i < 3; i++)
 		{
 			gt.btnTresure(0);
 			last = Roots("gacha_result(Clone)").Last().GetComponent<DialogGachaResult>();
-			Assert.Equal(MASTER.GET_DRESS_M("gold0").Name, last.transform.Find("Panel").Find("Name").GetComponent<Text>().text);
+			Assert.Equal(MASTER.GET_DRESS_M(found[i]).Name, last.transform.Find("Panel").Find("Name").GetComponent<Text>().text);
 			Assert.Equal(i == 2, last.BackHome);
 			Engine.Step();
 		}
@@ -199,6 +201,8 @@ public class OtherBattleTests : GameTest
 		last.cancel();
 		Engine.RunSeconds(1.5f);
 		Assert.True(Requested("home"));
+		ReloadSave();
+		Assert.Equal(1, SaveData.GetDressId(10).value);
 	}
 
 	// ---- Onigiri training ----

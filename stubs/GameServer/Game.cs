@@ -21,6 +21,7 @@ public class Game
 {
     public const int ErrUser = 1, ErrRequest = 2;
     public const int OnigiriMission = 9999999;
+    public const int DropChance = 20;   // percent of clears that find a drop
     // The clock in unix seconds; a test may replace it.
     public Func<long> Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
     public Random Rng = new Random();
@@ -198,8 +199,17 @@ public class Game
                 if (id >= 10000) AddItem(u, "summon", id - 10000, -1);   // GameMain sends 10000 for a used summon
                 else AddItem(u, "dress", id, -1);
             }
-        if (Int(f, "mission_id") == OnigiriMission) u.OnigiriBest = Math.Max(u.OnigiriBest, Int(f, "mission_score"));
-        return Answer(u);
+        int mission = Int(f, "mission_id");
+        if (mission == OnigiriMission) u.OnigiriBest = Math.Max(u.OnigiriBest, Int(f, "mission_score"));
+        var drop = new Dictionary<string, object>();   // the arena's dress on an arena clear or a training, a battle item on a stage clear
+        if (mission > 0 && Rng.Next(100) < DropChance)
+        {
+            if (mission == OnigiriMission || mission >= 9997 && mission <= 9999)
+            { AddItem(u, "dress", 10, 1); drop["AddDressView"] = new Dictionary<string, object> { ["type"] = "dress", ["id"] = 10 }; }
+            else
+            { int item = Rng.Next(3); AddItem(u, "item", item, 1); drop["view_add_item_id"] = "item" + item; drop["view_add_item_num"] = 1; }
+        }
+        return Answer(u, true, drop);
     }
 
     // Userdress/cure (user_id, dress_id): gives back one of that dress if none is left.
