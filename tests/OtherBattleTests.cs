@@ -163,13 +163,7 @@ public class OtherBattleTests : GameTest
 			return m;
 		});
 		Engine.Prefab("prefab/battle/dead_enemy", () => Obj("dead_enemy", null, typeof(Image)));
-		Engine.Prefab("prefab/gacha_result", () =>
-		{
-			var d = Obj("gacha_result", null, typeof(Image), typeof(DialogGachaResult));
-			var p = Obj("Panel", d.transform, typeof(Image));
-			Obj("Name", p.transform, typeof(Text)); Obj("Info", p.transform, typeof(Text)); Obj("icon", p.transform, typeof(Image));
-			return d;
-		});
+		ResultPrefab();
 		Obj("UI");
 		var enemies = Obj("Enemies");
 		var result = ResultPanel(out _);
