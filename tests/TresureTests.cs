@@ -109,7 +109,8 @@ public class TresureTests : GameTest, IDisposable
 		Assert.False(t.m_result.activeSelf);
 	}
 
-	// ends the hunt through the timer and closes each ticket dialog; returns how many there were
+	// ends the hunt through the timer, closes each ticket dialog and waits for the server's answer;
+	// returns how many dialogs there were
 	static int EndThroughTimer()
 	{
 		ResultPrefab();
@@ -126,6 +127,7 @@ public class TresureTests : GameTest, IDisposable
 			n++;
 		}
 		Assert.True(Requested("home"));
+		Assert.True(Engine.RunUntil(() => WWW.Pending == 0, 300));
 		return n;
 	}
 
