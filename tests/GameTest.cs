@@ -44,8 +44,8 @@ public abstract class GameTest : IDisposable
 
 	protected static string ServerUrl => s_Server.Urls.First();
 
-	/// <summary>A server Rng whose every draw is the lowest, so that each chance is met.</summary>
-	protected sealed class Lucky : System.Random { public override int Next(int maxValue) => 0; }
+	/// <summary>A server Rng whose every draw is the given percent of its range.</summary>
+	protected sealed class FixedDraw(int percent) : System.Random { public override int Next(int maxValue) => maxValue * percent / 100; }
 
 	/// <summary>A user made on the stand-in server and saved as the player.</summary>
 	protected static GameServer.User NewPlayer(string uuid = null)

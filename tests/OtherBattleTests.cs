@@ -148,12 +148,15 @@ public class OtherBattleTests : GameTest
 	}
 
 	// ---- Gate battle ----
-	[Fact]
-	public void GateBattle_BossDown_ThreeChestResultWithTheDressFound_LastChestLeadsHome()
+	// the server's draw of 60 finds the dress at HARD (75%) and not at NORMAL (50%)
+	[Theory]
+	[InlineData(9997, false)]
+	[InlineData(9998, true)]
+	public void GateBattle_BossDown_ThreeChestResult_DressFoundAtTheLevelsChance_LastChestLeadsHome(int stage, bool dress)
 	{
 		var u = NewPlayer();
-		Server.Rng = new Lucky();   // the arena clear finds the dress
-		GLOBAL.SelectStage = 9997;
+		Server.Rng = new FixedDraw(60);
+		GLOBAL.SelectStage = stage;
 		Engine.Prefab("prefab/monster", () =>
 		{
 			var m = Obj("monster", null, typeof(Image), typeof(CircleCollider2D), typeof(Rigidbody2D), typeof(AudioSource), typeof(EnemyBase));
@@ -182,7 +185,7 @@ public class OtherBattleTests : GameTest
 		Assert.Equal(3, gt.items.Count);
 
 		DialogGachaResult last = null;
-		var found = new[] { "gold0", "dress10", "gold0" };
+		var found = new[] { "gold0", dress ? "dress10" : "gold0", "gold0" };
 		for (int i = 0; i < 3; i++)
 		{
 			gt.btnTresure(0);
@@ -196,7 +199,7 @@ public class OtherBattleTests : GameTest
 		Engine.RunSeconds(1.5f);
 		Assert.True(Requested("home"));
 		ReloadSave();
-		Assert.Equal(1, SaveData.GetDressId(10).value);
+		Assert.Equal(dress ? 1 : 0, SaveData.GetDressId(10)?.value ?? 0);
 	}
 
 	// ---- Onigiri training ----

@@ -21,7 +21,7 @@ public class Game
 {
     public const int ErrUser = 1, ErrRequest = 2;
     public const int OnigiriMission = 9999999;
-    public const int DropChance = 20;   // percent of clears that find a drop
+    public const int DropChance = 20;   // percent of the other clears that find a drop
     // The clock in unix seconds; a test may replace it.
     public Func<long> Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
     public Random Rng = new Random();
@@ -202,7 +202,8 @@ public class Game
         int mission = Int(f, "mission_id");
         if (mission == OnigiriMission) u.OnigiriBest = Math.Max(u.OnigiriBest, Int(f, "mission_score"));
         var drop = new Dictionary<string, object>();   // the arena's dress on an arena clear or a training, a battle item on a stage clear
-        if (mission > 0 && Rng.Next(100) < DropChance)
+        int chance = mission >= 9997 && mission <= 9999 ? 50 + 25 * (mission - 9997) : DropChance;   // the arena's levels: 50%, 75%, 100%, as ArenaList shows
+        if (mission > 0 && Rng.Next(100) < chance)
         {
             if (mission == OnigiriMission || mission >= 9997 && mission <= 9999)
             { AddItem(u, "dress", 10, 1); drop["AddDressView"] = new Dictionary<string, object> { ["type"] = "dress", ["id"] = 10 }; }
