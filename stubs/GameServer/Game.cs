@@ -202,10 +202,11 @@ public class Game
         int mission = Int(f, "mission_id");
         if (mission == OnigiriMission) u.OnigiriBest = Math.Max(u.OnigiriBest, Int(f, "mission_score"));
         var drop = new Dictionary<string, object>();   // the arena's dress on an arena clear or a training, a battle item on a stage clear
-        int chance = mission >= 9997 && mission <= 9999 ? 50 + 25 * (mission - 9997) : DropChance;   // the arena's levels: 50%, 75%, 100%, as ArenaList shows
+        bool arena = mission >= 9997 && mission <= 9999;
+        int chance = arena ? 50 + 25 * (mission - 9997) : DropChance;   // the arena's levels: 50%, 75%, 100%, as ArenaList shows
         if (mission > 0 && Rng.Next(100) < chance)
         {
-            if (mission == OnigiriMission || mission >= 9997 && mission <= 9999)
+            if (mission == OnigiriMission || arena)
             { AddItem(u, "dress", 10, 1); drop["AddDressView"] = new Dictionary<string, object> { ["type"] = "dress", ["id"] = 10 }; }
             else
             { int item = Rng.Next(3); AddItem(u, "item", item, 1); drop["view_add_item_id"] = "item" + item; drop["view_add_item_num"] = 1; }
