@@ -47,6 +47,7 @@ public class AtbEnemy : MyBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		anim_counter++;
 		float xRand = 0;
 		float yRand = 0;
 		if (Hp == 0) {
@@ -107,7 +108,7 @@ public class AtbEnemy : MyBehaviour {
 				}
 			} else {
 				//個別攻撃
-				int rnd_unit = (int)Random.Range (0, m_dresses.transform.childCount - 1);
+				int rnd_unit = (int)Random.Range (0, m_dresses.transform.childCount);
 				//重複防止
 				for (int i = 0; i < m_dresses.transform.childCount; i++) {
 					GameObject pod = m_dresses.transform.GetChild (i).gameObject;
@@ -115,7 +116,7 @@ public class AtbEnemy : MyBehaviour {
 						continue;
 					}
 					btnAtbDress dress = m_dresses.transform.GetChild (i).GetComponent<btnAtbDress> ();
-					if (dress && i - 1 == rnd_unit) {
+					if (dress && i == rnd_unit) {
 						m_damage_list.Add (dress);
 						m_damage_list.Add (dress);
 						m_damage_list.Add (dress);

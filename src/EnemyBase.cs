@@ -547,13 +547,13 @@ public class EnemyBase : BallBase
 			m_sound_wait--;
 		}
 
-		// Leaving the ±400 by ±600 anchored area applies lethal damage, which takes the enemy
+		// Leaving the ±400 by ±600 anchored area applies lethal damage, which takes a living enemy
 		// through the zero-HP path.
-		if(
+		if( HP > 0 && (
 			m_rect.anchoredPosition.y  <  -600 ||
 			m_rect.anchoredPosition.y  >  600 ||
 			m_rect.anchoredPosition.x  <  -400 ||
-			m_rect.anchoredPosition.x  >  400 
+			m_rect.anchoredPosition.x  >  400 )
 		)
 		{
 			Debug.Log("画面外："+m_rect.anchoredPosition);

@@ -44,7 +44,9 @@ public class Fire : MyBehaviour{
 
 			EnemyBase Enmy = coll.gameObject.GetComponent<EnemyBase>();
 			
-			Enmy.ApplyDamage( Attack, false );
+			if( Enmy ){
+				Enmy.ApplyDamage( Attack, false );
+			}
 		}else if( coll.gameObject.tag == "Player"){
 			Destroy (this.gameObject);
 		}

@@ -152,7 +152,7 @@ public class GameMain : MyBehaviour
 			connectResultDetail (json);
 			Debug.Log ("経験地:" + m_mission_exp+":"+m_mission_money+" SAVE:"+SaveData.Player().Exp);
 			if (json.HasField ("view_add_item_id")) {
-				UseItem item = new UseItem (json ["view_add_item_id"].str, (int)json ["view_add_item_num"].n, (int)json ["view_add_item_num"].n);
+				UseItem item = new UseItem (json ["view_add_item_id"].str, (int)json ["view_add_item_num"].n, int.Parse (json ["view_add_item_id"].str.Replace ("item", "")));
 				m_getitems.Add (item);
 			}
 			mr.initResult (m_mission_exp, m_mission_money, m_getitems, m_breaklist);

@@ -55,7 +55,7 @@ public class GateTresure : MyBehaviour
         // アイテム獲得局SAVE
         if (type == "item")
         {
-            SaveData.TempItem().Add(id, type, id);
+            SaveData.TempItem().Add(id, type, 1);
             SaveData.Save();
         }
 

@@ -156,7 +156,7 @@ public class MissionResult : MyBehaviour
         STAGE_MASTER stage = MASTER.GET_STAGE_M("stage" + GLOBAL.SelectStage);
 
         m_gauge = GetComponentInChildren<ExpGauge>();
-        Debug.Log("=======MissionResultStart:"+this.transform.childCount+" item:"+items.Count);
+        Debug.Log("=======MissionResultStart:"+this.transform.childCount+" item:"+(items != null ? items.Count : 0));
         foreach (Transform child in transform)
         {
             if (child.name == "Dialog")
@@ -212,7 +212,7 @@ public class MissionResult : MyBehaviour
         //ドロップ武器
         bool breakFlg = false;
         int weaponNo = 0;
-        foreach (int _break in breaks)
+        foreach (int _break in breaks ?? new ArrayList())
         {
             if (breakFlg)
             {

@@ -10,7 +10,7 @@ public class Onigiri : MyBehaviour {
 		Scale = 2;
 		scale_rect(this.gameObject,Scale);
 		Dir = new Vector2 (0, 0);
-		Dir.Set (10, 10);
+		Dir = new Vector2 (10, 10);
 	}
 	
 	void FixedUpdate () {

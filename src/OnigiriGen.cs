@@ -43,7 +43,7 @@ public class OnigiriGen : MyBehaviour {
 			row = Random.Range (-300, 300);
 			//穴の位置のときは生成しない 
 			if (((-70 < col && col < 70)) &&
-			    (row > 100 && 330 < row)) {
+			    (row > 100 && row < 330)) {
 			} else {
 				break;
 			}

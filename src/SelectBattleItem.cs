@@ -58,6 +58,10 @@ public class SelectBattleItem : MonoBehaviour
     private void refresh()
     {
         
+        if (list.Count == 0)
+        {
+            return;
+        }
         Image image = m_button.GetComponent<Image>();
         UseItem item = (UseItem)list[item_index];
         image.sprite = Resources.Load<Sprite>("item/"+MASTER.ITEM[item.id]);
@@ -90,7 +94,7 @@ public class SelectBattleItem : MonoBehaviour
 
     public void execItem()
     {
-        if (exe_item_count > 0)
+        if (exe_item_count > 0 || list.Count == 0)
         {
             return;
         }

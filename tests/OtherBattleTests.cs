@@ -147,6 +147,20 @@ public class OtherBattleTests : GameTest
 		Assert.All(b, x => Assert.Equal(600, x.power_up));
 	}
 
+	[Fact]
+	public void AtbBossSingleAttackFallsOnAnyDress_TheFirstToo()
+	{
+		NewPlayer();
+		SaveData.Equip().Set(0, 1);
+		var s = AtbScene();
+		Engine.Run(40);
+		var b = Buttons(s).Single();
+		b.hp = 999;
+		Engine.Run(160 * 20);
+		// twenty attacks: a sweep takes 1 HP, a single attack 3; only single attacks take more than 20
+		Assert.True(999 - b.hp > 20, "lost " + (999 - b.hp));
+	}
+
 	// ---- Gate battle ----
 	// the server's draw of 60 finds the dress at HARD (75%) and not at NORMAL (50%)
 	[Theory]
@@ -221,6 +235,24 @@ public class OtherBattleTests : GameTest
 		return Add<OnigiriMain>("OnigiriMain", null, m => { m.m_icons = icons; m.m_combo = combo; m.m_timer = timer; m.m_Result = r; m.m_score = score; }, typeof(AudioSource));
 	}
 
+	/// <summary>The field: the hole and the rice-ball generator, with the rice-ball prefabs.</summary>
+	static OnigiriGen Field(OnigiriMain main)
+	{
+		Engine.Prefab("prefab/battle/prefab_onigiri", () =>
+		{
+			var o = Obj("onigiri", null, typeof(Image), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(Onigiri));
+			o.tag = "Onigiri";
+			return o;
+		});
+		Engine.Prefab("prefab/battle/onigiri_score", () => Obj("onigiri_score", null, typeof(Image)));
+		var effect = Obj("effect", null, typeof(Image));
+		effect.SetActive(false);
+		var hole = Add<HoleFix>("Hole", null, h => { h.m_hole_effect = effect; h.m_ScoreObject = main.m_score; h.m_WallObject = Obj("Wall"); }, typeof(Image));
+		var gen = Add<OnigiriGen>("Gen", null, g => g.hole = hole.gameObject);
+		hole.m_Enemy = gen.gameObject;
+		return gen;
+	}
+
 	[Fact]
 	public void Onigiri_FromMenu_RiceBallsEaten_TimerEndSendsScoreAndShowsResult()
 	{
@@ -232,19 +264,9 @@ public class OtherBattleTests : GameTest
 		Engine.RunSeconds(2);
 		Assert.True(Requested("onigiri"));
 
-		Engine.Prefab("prefab/battle/prefab_onigiri", () =>
-		{
-			var o = Obj("onigiri", null, typeof(Image), typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(AudioSource), typeof(Onigiri));
-			o.tag = "Onigiri";
-			return o;
-		});
-		Engine.Prefab("prefab/battle/onigiri_score", () => Obj("onigiri_score", null, typeof(Image)));
 		var main = OnigiriScene(out var result, out _);
-		var effect = Obj("effect", null, typeof(Image));
-		effect.SetActive(false);
-		var hole = Add<HoleFix>("Hole", null, h => { h.m_hole_effect = effect; h.m_ScoreObject = main.m_score; h.m_WallObject = Obj("Wall"); }, typeof(Image));
-		var gen = Add<OnigiriGen>("Gen", null, g => g.hole = hole.gameObject);
-		hole.m_Enemy = gen.gameObject;
+		var gen = Field(main);
+		var hole = gen.hole.GetComponent<HoleFix>();
 		Engine.Run(2);
 		Assert.Equal(9, gen.transform.childCount);
 		Assert.NotNull(main.m_icons.GetComponentInChildren<PlayerCharacterOnigiri>());
@@ -263,6 +285,22 @@ public class OtherBattleTests : GameTest
 		Assert.Equal("2", Dlg(result, "Score"));
 		Assert.Equal("C", result.m_rank.GetComponent<Text>().text);
 		Assert.False(result.m_levelup.activeSelf);
+	}
+
+	[Fact]
+	public void OnigiriNeverSpawnsOnTheHole()
+	{
+		NewPlayer();
+		var gen = Field(OnigiriScene(out _, out _));
+		Engine.Run(2);
+		for (int k = 0; k < 100; k++)
+		{
+			Engine.Run(40);   // one new rice ball each 40 frames while fewer than ten lie on the field
+			var last = gen.transform.GetChild(gen.transform.childCount - 1);
+			var p = ((RectTransform)last).anchoredPosition;
+			Assert.False(-60 < p.x && p.x < 60 && p.y > 110, "spawned on the hole at " + p);
+			UnityEngine.Object.Destroy(last.gameObject);
+		}
 	}
 
 	// ---- Level up ----

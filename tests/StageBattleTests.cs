@@ -264,8 +264,11 @@ public class StageBattleTests : GameTest
 		IntoHole(b, foes[0]);
 		Assert.False(foes[0].GetComponent<CircleCollider2D>().enabled);
 
-		// the other is beaten to death: no hole-in
+		// the other is beaten to death: no hole-in, and one dead_enemy though it drifts off the field as it fades
 		foes[1].ApplyDamage(38);
+		((RectTransform)foes[1].transform).anchoredPosition = new Vector2(0, 700);
+		Engine.Run(5);
+		Assert.Single(Roots("dead_enemy(Clone)"));
 		Assert.True(Ended(b));
 		Assert.Equal(1, SaveData.Mission().check(2).Hole);
 		NoExceptions();
@@ -284,6 +287,31 @@ public class StageBattleTests : GameTest
 		Assert.Equal("0", b.Text("Score"));
 		Assert.Equal("C", b.Res.m_rank.GetComponent<Text>().text);
 		Assert.Equal(1, SaveData.Mission().check(1).Hole);
+	}
+
+	[Fact]
+	public void WithNoItemsTheItemButtonDoesNothing()
+	{
+		Player(1);
+		var b = Stage(1, items: true);
+		Engine.Run(3);
+		b.Items.TapOn();
+		b.Items.execItem();
+		Engine.Run(3);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Bomb>());
+		NoExceptions();
+	}
+
+	[Fact]
+	public void ResultWithoutItemAndBreakListsShowsScoreAndMoney()
+	{
+		Player(1);
+		var b = Stage(1);
+		Engine.Run(3);
+		b.Result.SetActive(true);
+		b.Res.SetResult(5, 12);
+		Assert.Equal("5", b.Text("Score"));
+		Assert.Equal("12", b.Text("Money"));
 	}
 
 	[Fact]
