@@ -31,6 +31,7 @@ public class DialogGachaResult : DialogBase {
            currentActivity.Call("startActivity", intent);
            intent.Dispose();
            currentActivity.Dispose();
+           jc.Dispose();
         
     }
 

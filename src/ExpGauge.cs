@@ -79,7 +79,7 @@ public class ExpGauge : MonoBehaviour
 		
 		Vector2 _rect = m_rect.sizeDelta;
 		// For example, 150 gives width 160, 50% and rank 1 when WIDTH is 320.
-		_rect.x = (m_view_value % 100) * 3.2f;
+		_rect.x = (m_view_value % 100) * this.WIDTH / 100;
 		m_rect.sizeDelta = _rect;
 
 		if(m_exp_per)

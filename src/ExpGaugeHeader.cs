@@ -44,7 +44,7 @@ public class ExpGaugeHeader : ExpGauge
 		}
 
 		Vector2 _rect = m_rect.sizeDelta;
-		_rect.x = (m_view_value % 100) * 3.2f;
+		_rect.x = (m_view_value % 100) * this.WIDTH / 100;
 		m_rect.sizeDelta = _rect;
 
 		if(m_exp_per)

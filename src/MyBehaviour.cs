@@ -356,6 +356,7 @@ public class MyBehaviour : MonoBehaviour {
 						GameObject dialog  = (GameObject)Instantiate(pre_dialog);
 						dialog.SetActive (true);
 						dialog.SendMessage("setText","ユーザー情報が不正です");
+						Handheld.StopActivityIndicator();
 						return;
 					}
 					
@@ -374,6 +375,7 @@ public class MyBehaviour : MonoBehaviour {
 		//失敗
 		// エラーハンドリング
 		a_net.OnFail = delegate(WWW www) {
+			Handheld.StopActivityIndicator();
 			Debug.Log(www.error);
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
@@ -385,6 +387,7 @@ public class MyBehaviour : MonoBehaviour {
 		
 		//タイムアウト時
 		a_net.OnDisposed = delegate() {
+			Handheld.StopActivityIndicator();
 			Debug.Log("Timed out");
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
@@ -605,6 +608,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.Android) {
 			AndroidJavaObject info = GetPackageInfo ();
 			string versionName = info.Get<string> ("versionName");
+			info.Dispose ();
 			return versionName;
 		}
 		return "18";
@@ -616,6 +620,10 @@ public class MyBehaviour : MonoBehaviour {
 		AndroidJavaObject context = currentActivity.Call<UnityEngine.AndroidJavaObject>("getApplicationContext");
 		AndroidJavaObject pm = context.Call<AndroidJavaObject>("getPackageManager");
 		AndroidJavaObject info = pm.Call<AndroidJavaObject>("getPackageInfo", context.Call<string>("getPackageName"), pm.GetStatic<int>("GET_ACTIVITIES"));
+		pm.Dispose ();
+		context.Dispose ();
+		currentActivity.Dispose ();
+		up.Dispose ();
 		return info;
 	}
 

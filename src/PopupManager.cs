@@ -7,7 +7,7 @@ public class PopupManager : MyBehaviour {
     // Use this for initialization
     void Start () {
         m_popups.Clear();
-        Add( new PopupLogin() );
+        Add( gameObject.AddComponent<PopupLogin>() );
 	}
 	
     public void Add( PopupBase pop){

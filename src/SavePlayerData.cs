@@ -218,7 +218,7 @@ public class SavePlayerData{
             }
             count ++;
         }
-        return 1;
+        return count+1;
     }
 
     public int ExpPer( int _exp = -1 ){

@@ -76,6 +76,11 @@ public class TouchHandler : MyBehaviour
                         }
                         else if (obj.name == "mission_atb_gate(Clone)")
                         {
+                            if (getDressCount() == 0)
+                            {
+                                setAlertDialog(MASTER.GET_TEXT_M("no_dress"));
+                            }
+                            else {
 
                             var tex = Resources.Load<Texture>("game/hole");
 
@@ -83,6 +88,7 @@ public class TouchHandler : MyBehaviour
 
 
                             Destroy(obj);
+                            }
                         }
                     }
                 }

@@ -94,7 +94,7 @@ public class TresureTime : MyBehaviour
 		}
 		frame_counter++;
 		
-		if (frame_counter % 60 == 0) {
+		if (frame_counter % 50 == 0) {
 			now_time++;
 		}
 

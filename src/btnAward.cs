@@ -122,6 +122,7 @@ public class btnAward : MyBehaviour {
                 hash.Add("user_id", SaveData.Player().UserId);
                 hash.Add("award_id", Id);
                 Connect("gacha/award", hash, false);
+                m_connect = true;
 
 
             }

@@ -420,4 +420,12 @@ public class HomeScreenTests : GameTest
 		Engine.RunSeconds(1.5f);
 		Assert.Equal(new[] { "spekio", "atb" }, Engine.ScenesRequested);
 	}
+
+	[Fact]
+	public void PopupManagerAttachesItsLoginPopupToItsObject()
+	{
+		var pm = Obj("Popups", null, typeof(PopupManager));
+		Engine.Step();
+		Assert.NotNull(pm.GetComponent<PopupLogin>());
+	}
 }

@@ -115,11 +115,13 @@ public class ServerJobsTests : GameTest
 		NoException();
 	}
 
-	[Fact]
-	public void HeaderShowsTheServersMoneyPointsAndName()
+	[Theory]
+	[InlineData(40, "18%", "3")]
+	[InlineData(1400000000, "0%", "100")]   // past the last step of the level table: the top level
+	public void HeaderShowsTheServersMoneyPointsAndName(int exp, string per, string lv)
 	{
 		var u = NewPlayer();
-		u.Money = 7; u.Point = 1234; u.Exp = 40; u.Name = B64("勇者");
+		u.Money = 7; u.Point = 1234; u.Exp = exp; u.Name = B64("勇者");
 		var header = Obj("Header", new GameObject("Header").transform);
 		var texts = new Dictionary<string, Text>();
 		foreach (var n in new[] { "PlayerName", "GameMoney", "RealMoney", "Exp", "St" })
@@ -131,8 +133,8 @@ public class ServerJobsTests : GameTest
 		Wait(() => texts["RealMoney"].text == "7");
 		Assert.Equal("1234", texts["GameMoney"].text);
 		Assert.Equal("勇者", texts["PlayerName"].text);
-		Assert.Equal("18%", texts["Exp"].text);
-		Assert.Equal("3", header.transform.Find("RankBase/Lv").GetComponent<Text>().text);
+		Assert.Equal(per, texts["Exp"].text);
+		Assert.Equal(lv, header.transform.Find("RankBase/Lv").GetComponent<Text>().text);
 		NoException();
 	}
 

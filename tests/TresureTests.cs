@@ -104,7 +104,7 @@ public class TresureTests : GameTest, IDisposable
 		var text = t.GetComponent<Text>();
 		Assert.Equal(" Remaining:1:01:01", text.text);
 		Assert.Equal(3661f / Hunt, t.m_gauge.transform.localScale.x, 4);
-		Engine.Run(60);
+		Engine.RunSeconds(1);
 		Assert.Equal(" Remaining:1:01:00", text.text);
 		Assert.False(t.m_result.activeSelf);
 	}
