@@ -9,7 +9,6 @@ public class Onigiri : MyBehaviour {
 	void Start () {
 		Scale = 2;
 		scale_rect(this.gameObject,Scale);
-		Dir = new Vector2 (0, 0);
 		Dir = new Vector2 (10, 10);
 	}
 	
