@@ -155,7 +155,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (json.HasField ("AddItemView")) {
 			//アイテムを追加したらダイアログを表示
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/gacha_result");
-			GameObject dialog = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog = Instantiate(pre_dialog);
 			createItemDialog(dialog,json["AddItemView"]["type"].str,(int)json["AddItemView"]["id"].n,(int)json["AddItemView"]["value"].n);
 			dialog.SetActive (true);			
 		}
@@ -282,7 +282,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (json.HasField ("error_code")) {
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-			GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog  = Instantiate(pre_dialog);
 			Dialog1 d = dialog.GetComponent<Dialog1>();
 			d.SetBackTitle(true);
 			dialog.SetActive (true);
@@ -353,7 +353,7 @@ public class MyBehaviour : MonoBehaviour {
 					if(_id < 0){
 						
 						GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-						GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+						GameObject dialog  = Instantiate(pre_dialog);
 						dialog.SetActive (true);
 						dialog.SendMessage("setText","ユーザー情報が不正です");
 						Handheld.StopActivityIndicator();
@@ -379,7 +379,7 @@ public class MyBehaviour : MonoBehaviour {
 			Debug.Log(www.error);
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-			GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog  = Instantiate(pre_dialog);
 			dialog.SendMessage("IsBackHome",_backhome);
 			dialog.SetActive (true);
 			dialog.SendMessage("setText",www.error);
@@ -391,7 +391,7 @@ public class MyBehaviour : MonoBehaviour {
 			Debug.Log("Timed out");
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-			GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog  = Instantiate(pre_dialog);
 			dialog.SendMessage("IsBackHome",_backhome);
 			dialog.SetActive (true);
 			dialog.SendMessage("setText","Timed Out");
@@ -406,7 +406,7 @@ public class MyBehaviour : MonoBehaviour {
 	public GameObject createDressIcon(GameObject prefab , MissionDressData d){
 		
 		//サムネイルの取得
-		GameObject dressPanelInstance = Instantiate(prefab) as GameObject;
+		GameObject dressPanelInstance = Instantiate(prefab);
 		dressPanelInstance.SetActive (true);
 		Image ico = dressPanelInstance.GetComponent<Image>();
 		if(d.type == "dress"){
@@ -432,7 +432,7 @@ public class MyBehaviour : MonoBehaviour {
 	public void setAlertDialog(string _text){
 		
 		GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-		GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+		GameObject dialog  = Instantiate(pre_dialog);
 		dialog.SetActive (true);
 		dialog.SendMessage("setText",_text);
 	}
@@ -440,7 +440,7 @@ public class MyBehaviour : MonoBehaviour {
 	public void setErrorDialog(string _text){
 		
 		GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-		GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+		GameObject dialog  = Instantiate(pre_dialog);
 		Dialog1 d = dialog.GetComponent<Dialog1>();
 		d.SetBackTitle(true);
 		dialog.SetActive (true);
