@@ -32,14 +32,12 @@ public class MyBehaviour : MonoBehaviour {
 	//X座標論理座標を物理座標へ
 	public float P2TX(float _x){
 
-		float _retx = _x + 360f;
-		return _retx;
+		return _x + 360f;
 	}
 	//Y座標論理座標を物理座標へ
 	public float P2TY(float _y){
 
-		float _rety = SCREEN_H - (_y + 640f);
-		return _rety;
+		return SCREEN_H - (_y + 640f);
 	}
 	public void alpha(GameObject obj, float alpha){
 		
@@ -94,9 +92,7 @@ public class MyBehaviour : MonoBehaviour {
 	}
 	public Vector3 scale(GameObject obj){
 		Image image = obj.GetComponent<Image>();
-		Vector3 _scale = image.rectTransform.localScale;
-		
-		return _scale;
+		return image.rectTransform.localScale;
 	}
 	public void position(GameObject obj, float x, float y){
 		Image image = obj.GetComponent<Image>();
@@ -122,8 +118,7 @@ public class MyBehaviour : MonoBehaviour {
 	public Vector2 position_rect(GameObject obj){
 
 		RectTransform rect = obj.GetComponent<RectTransform>();
-		Vector2 pos = rect.anchoredPosition;
-		return pos;
+		return rect.anchoredPosition;
 
 	}
 	public void positionRaw(GameObject obj, float x, float y){
@@ -145,8 +140,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (image) {
 
 			RectTransform rectTransform = image.rectTransform;
-			Vector2 v = rectTransform.anchoredPosition;
-			return v;
+			return rectTransform.anchoredPosition;
 		}
 		return Vector2.zero;
 	}
@@ -449,8 +443,7 @@ public class MyBehaviour : MonoBehaviour {
 	//ドレス所持数
 	public int getDressCount (){
 		
-		int c = SaveData.Equip ().EquipList.Count;
-		return c;
+		return SaveData.Equip ().EquipList.Count;
 	}
 	//SEを再生する
 	public void playSe(){
@@ -667,14 +660,11 @@ public class MyBehaviour : MonoBehaviour {
 				LoadAsset la = rootObj.GetComponent<LoadAsset>();
 
 				Texture2D _tex = la.m_Texture[_id];
-				Sprite _spr = Sprite.Create(_tex,new Rect(0.0f,0.0f, _tex.width, _tex.height),Vector2.zero);
-
-				return _spr;
+				return Sprite.Create(_tex,new Rect(0.0f,0.0f, _tex.width, _tex.height),Vector2.zero);
 			}
 		}
 
 		Texture2D tex = Resources.Load<Texture2D>("shop/shop_chara00");
-		Sprite spr = Sprite.Create(tex,new Rect(0.0f,0.0f, tex.width, tex.height),Vector2.zero);
-		return spr;
+		return Sprite.Create(tex,new Rect(0.0f,0.0f, tex.width, tex.height),Vector2.zero);
 	}
 }
