@@ -32,7 +32,7 @@ public class MyBehaviour : MonoBehaviour {
 	//X座標論理座標を物理座標へ
 	public float P2TX(float _x){
 
-		return _x + 360f;
+		return _x + SCREEN_W_HALF;
 	}
 	//Y座標論理座標を物理座標へ
 	public float P2TY(float _y){
