@@ -241,9 +241,9 @@ public class MyBehaviour : MonoBehaviour {
 			if(rootObj.name == "Header"){
 				
 				foreach(Transform child in rootObj.transform){
-					Header s = child.GetComponent<Header>();
-					if(s){
-						return s;
+					Header header = child.GetComponent<Header>();
+					if(header){
+						return header;
 					}
 				}
 			}
@@ -476,12 +476,12 @@ public class MyBehaviour : MonoBehaviour {
 					switch(_tt.name)
 					{
 					case "Name":
-						UnityEngine.UI.Text t1 = _tt.GetComponent<UnityEngine.UI.Text>();
-						t1.text = MASTER.GET_DRESS_M(keyword).Name;
+						UnityEngine.UI.Text nameText = _tt.GetComponent<UnityEngine.UI.Text>();
+						nameText.text = MASTER.GET_DRESS_M(keyword).Name;
 						break;
 					case "Info":
-						UnityEngine.UI.Text t2 = _tt.GetComponent<UnityEngine.UI.Text>();
-						t2.text = MASTER.GET_DRESS_M(keyword).Info;
+						UnityEngine.UI.Text infoText = _tt.GetComponent<UnityEngine.UI.Text>();
+						infoText.text = MASTER.GET_DRESS_M(keyword).Info;
 						break;
 					case "icon":
 						UnityEngine.UI.Image icon = _tt.GetComponent<UnityEngine.UI.Image>();
@@ -544,17 +544,17 @@ public class MyBehaviour : MonoBehaviour {
 					switch(_tt.name)
 					{
 					case "Name":
-						UnityEngine.UI.Text t1 = _tt.GetComponent<UnityEngine.UI.Text>();
+						UnityEngine.UI.Text nameText = _tt.GetComponent<UnityEngine.UI.Text>();
 						Debug.Log ("keyword:"+json["item_type"].str + json["item_id"].str);
-						t1.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Name;
+						nameText.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Name;
 						if(value > 1){
 							
-							t1.text += "<color=red>×" + value + "</color>";
+							nameText.text += "<color=red>×" + value + "</color>";
 						}
 						break;
 					case "Info":
-						UnityEngine.UI.Text t2 = _tt.GetComponent<UnityEngine.UI.Text>();
-						t2.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Info;
+						UnityEngine.UI.Text infoText = _tt.GetComponent<UnityEngine.UI.Text>();
+						infoText.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Info;
 						break;
 					case "icon":
 						UnityEngine.UI.Image icon = _tt.GetComponent<UnityEngine.UI.Image>();
