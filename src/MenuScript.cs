@@ -55,7 +55,7 @@ public class TresureIcon : MyBehaviour
 		while (getIconNum () > max) {
 
 			GameObject obj = (GameObject)Resources.Load ("prefab/tresure/takara");
-			GameObject obj2 = (GameObject)Instantiate (obj);
+			GameObject obj2 = Instantiate (obj);
 			obj2.SetActive (true);
 			obj2.transform.SetParent (base.transform);
 			scale_rect (obj2, 1);
@@ -70,7 +70,7 @@ public class TresureIcon : MyBehaviour
 			}
 			obj2.SendMessage ("setValue", icon_temp);
 			int splus = (offset + max) % 9;
-			position_rect (obj2, (float)(-230 + 230 * (splus % 3)), (float)(-220 + 210 * (splus / 3) + (splus % 3) * 20));
+			position_rect (obj2, -230 + 230 * (splus % 3), -220 + 210 * (splus / 3) + (splus % 3) * 20);
 
 			max = base.transform.childCount - 1;
 		}
@@ -123,7 +123,7 @@ public class TresureMenu : MyBehaviour
 			if (AdWait > 60*5) {
 				
 				GameObject GameWindow = (GameObject)Resources.Load("prefab/dialog/dialog_sorry");
-				GameObject obj = (GameObject)Instantiate(GameWindow);
+				GameObject obj = Instantiate(GameWindow);
 				obj.SetActive(true);
 				AdFlg = 0;
 			}
