@@ -49,15 +49,13 @@ public class TresureIcon : MyBehaviour
 		if (end) {
 			return;
 		}
-		int max = 0;
-
-		max = base.transform.childCount - 1;
+		int max = transform.childCount - 1;
 		while (getIconNum () > max) {
 
 			GameObject obj = (GameObject)Resources.Load ("prefab/tresure/takara");
 			GameObject obj2 = Instantiate (obj);
 			obj2.SetActive (true);
-			obj2.transform.SetParent (base.transform);
+			obj2.transform.SetParent (transform);
 			scale_rect (obj2, 1);
 
 			ItemData icon_temp = new ItemData ();
@@ -72,7 +70,7 @@ public class TresureIcon : MyBehaviour
 			int splus = (offset + max) % 9;
 			position_rect (obj2, -230 + 230 * (splus % 3), -220 + 210 * (splus / 3) + (splus % 3) * 20);
 
-			max = base.transform.childCount - 1;
+			max = transform.childCount - 1;
 		}
 
 		if (!m_time.transform.parent.gameObject.activeSelf && max <= 0) {
