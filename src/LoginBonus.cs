@@ -51,7 +51,7 @@ public class LoginBonus : MyBehaviour {
 		Debug.Log ("_text:" + _text + ":" + json.HasField ("LoginBonusResult"));
 		if (json.HasField ("LoginBonusResult") && !json ["LoginBonusResult"].IsNull) {
 			GameObject prefab = Resources.Load ("prefab/gacha_result") as GameObject;
-			this.m_dialog = GameObject.Instantiate (prefab) as GameObject;
+			this.m_dialog = GameObject.Instantiate (prefab);
 			this.m_dialog.SetActive (true);	
 			this.setLoginItemDialog (this.m_dialog, _text);
 			m_connect = true;

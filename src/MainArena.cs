@@ -16,7 +16,7 @@ public class MainArena : MonoBehaviour {
 		if( !SaveData.Player ().checkEvent ("stage9999"))
 		{
 			GameObject prefab = Resources.Load ("prefab/event/stage9999") as GameObject;
-			GameObject ins = GameObject.Instantiate (prefab) as GameObject;
+			GameObject ins = GameObject.Instantiate (prefab);
 			m_event = ins;
 			ins.SetActive (true);
 			if (ins) {

@@ -116,7 +116,7 @@ public class MainScene : MyBehaviour {
 		if (!SaveData.Player ().checkEvent (_key)){
 			GameObject prefab = Resources.Load ("prefab/event/event_shop") as GameObject;
 			SaveData.Player ().EventFlg.Add (_key);
-			GameObject ins = GameObject.Instantiate (prefab) as GameObject;
+			GameObject ins = GameObject.Instantiate (prefab);
 			if (ins) {
 				TutorialEventShop dialog = ins.transform.GetComponent<TutorialEventShop>();
 				if (dialog != null) {

@@ -156,7 +156,7 @@ public class MissionDressList : MyBehaviour
             {
                 GameObject prefabs = (GameObject)Resources.Load("prefab/player");
 
-                GameObject player = (GameObject)Instantiate(prefabs);
+                GameObject player = Instantiate(prefabs);
                 player.SetActive(true);
                 PlayerCharacter chara = player.GetComponent<PlayerCharacter>();
 
@@ -233,7 +233,7 @@ public class MissionDressList : MyBehaviour
             else
             {
                 GameObject summon = (GameObject)Resources.Load("prefab/summon");
-                GameObject summon2 = (GameObject)Instantiate(summon);
+                GameObject summon2 = Instantiate(summon);
                 summon2.SetActive(true);
             }
 
@@ -247,7 +247,7 @@ public class MissionDressList : MyBehaviour
         {
             println("game over");
             GameObject prefabOver = (GameObject)Resources.Load("prefab/dialog_game_over");
-            GameObject over = (GameObject)Instantiate(prefabOver);
+            GameObject over = Instantiate(prefabOver);
             over.SetActive(true);
 
         }

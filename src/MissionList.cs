@@ -28,7 +28,7 @@ public class MissionList : MonoBehaviour
         {
             for (int n = MASTER.STAGE_NUM[key].START; n <= MASTER.STAGE_NUM[key].END; n++)
             {
-                GameObject components = (GameObject)Instantiate(stege_prefab);
+                GameObject components = Instantiate(stege_prefab);
                 MeshRenderer meshRenderer = components.GetComponent<MeshRenderer>();
                 foreach (MissionData mission in SaveData.Mission().MissionList)
                 {
@@ -39,7 +39,7 @@ public class MissionList : MonoBehaviour
                 }
                 if (n == MASTER.STAGE_NUM[key].END)
                 {
-                    GameObject boss = (GameObject)Instantiate(stege_count);
+                    GameObject boss = Instantiate(stege_count);
                     boss.transform.SetParent(components.transform);
 
                 }
@@ -47,7 +47,7 @@ public class MissionList : MonoBehaviour
                 {
                     Debug.Log("ss2:" + specialEntry[0] + ":" + n);
                     GameObject shop = (GameObject)Resources.Load((string)specialEntry[0]);
-                    GameObject shops = (GameObject)Instantiate(shop);
+                    GameObject shops = Instantiate(shop);
                     shops.transform.SetParent(components.transform);
                     specialEntry.RemoveAt(0);
                     shops.SetActive(true);

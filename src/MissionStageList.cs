@@ -31,7 +31,7 @@ public class MissionStageList : MyBehaviour{
 
 	GameObject setStage( int stage_no, int clear_num, bool _enable = true){
 		GameObject item_pref = (GameObject)Resources.Load ("prefab/stage_list");
-		GameObject _go = Instantiate (item_pref)as GameObject;
+		GameObject _go = Instantiate (item_pref);
 		_go.SetActive (true);
 		_go.transform.SetParent (gameObject.transform);
 		_go.SetActive (true);
