@@ -7,7 +7,7 @@ public class MissionList : MonoBehaviour
     void Start()
     {
         GameObject stege_prefab = (GameObject)Resources.Load("prefab/mission_stage");
-        GameObject stege_count = (GameObject)Resources.Load("prefab/mission_list_icon");
+        GameObject boss_prefab = (GameObject)Resources.Load("prefab/mission_list_icon");
         int i = 0;
         int j = 0;
 
@@ -28,8 +28,8 @@ public class MissionList : MonoBehaviour
         {
             for (int n = MASTER.STAGE_NUM[key].START; n <= MASTER.STAGE_NUM[key].END; n++)
             {
-                GameObject components = Instantiate(stege_prefab);
-                MeshRenderer meshRenderer = components.GetComponent<MeshRenderer>();
+                GameObject stage = Instantiate(stege_prefab);
+                MeshRenderer meshRenderer = stage.GetComponent<MeshRenderer>();
                 foreach (MissionData mission in SaveData.Mission().MissionList)
                 {
                     if (( n + j * 100) == mission.Id && mission.ClearFlg)
@@ -39,8 +39,8 @@ public class MissionList : MonoBehaviour
                 }
                 if (n == MASTER.STAGE_NUM[key].END)
                 {
-                    GameObject boss = Instantiate(stege_count);
-                    boss.transform.SetParent(components.transform);
+                    GameObject boss = Instantiate(boss_prefab);
+                    boss.transform.SetParent(stage.transform);
 
                 }
                 if (specialEntry.Count > 0 && UnityEngine.Random.Range(0, 10) < 5)
@@ -48,15 +48,15 @@ public class MissionList : MonoBehaviour
                     Debug.Log("ss2:" + specialEntry[0] + ":" + n);
                     GameObject shop = (GameObject)Resources.Load((string)specialEntry[0]);
                     GameObject shops = Instantiate(shop);
-                    shops.transform.SetParent(components.transform);
+                    shops.transform.SetParent(stage.transform);
                     specialEntry.RemoveAt(0);
                     shops.SetActive(true);
                 }
-                Vector3 position = components.transform.position;
+                Vector3 position = stage.transform.position;
                 position.z = -22*i-12.0f;
                 position.x -= 30*j;
-                components.transform.position = position;
-                components.transform.SetParent(this.transform);
+                stage.transform.position = position;
+                stage.transform.SetParent(this.transform);
                 i++;
             }
             j++;
