@@ -154,9 +154,9 @@ public class MissionDressList : MyBehaviour
             MissionDressData temp = (MissionDressData)dress[0];
             if (temp.type == "dress")
             {
-                GameObject prefabs = (GameObject)Resources.Load("prefab/player");
+                GameObject prefab = (GameObject)Resources.Load("prefab/player");
 
-                GameObject player = Instantiate(prefabs);
+                GameObject player = Instantiate(prefab);
                 player.SetActive(true);
                 PlayerCharacter chara = player.GetComponent<PlayerCharacter>();
 
