@@ -65,10 +65,10 @@ public class LoginBonus : MyBehaviour {
 	}
 	public void eventIcon(int _index){
 		if (!m_connect) {
-			System.Collections.Hashtable m_postData = new System.Collections.Hashtable ();
-			m_postData.Add ("user_id", SaveData.Player ().UserId);
-			m_postData.Add("index",_index);
-			Connect("gacha/loginbonus", m_postData, false);
+			System.Collections.Hashtable postData = new System.Collections.Hashtable ();
+			postData.Add ("user_id", SaveData.Player ().UserId);
+			postData.Add("index",_index);
+			Connect("gacha/loginbonus", postData, false);
 		}
 		SaveData.Player ().LoginBonus.Add (_index);
 		SaveData.Save ();
