@@ -67,10 +67,10 @@ public class MainScene : MyBehaviour {
 				} else if (_name == "Home") {
 					foreach (Transform child2 in child) {
 						if (child2.name == "Character") {
-							CharacterTalkHome _c2 = child2.GetComponent<CharacterTalkHome>();
-							if(_c2){
+							CharacterTalkHome _talk = child2.GetComponent<CharacterTalkHome>();
+							if(_talk){
 								// Calls refreshInit on the home character each time Home is shown.
-								_c2.refreshInit();
+								_talk.refreshInit();
 							}
 						}
 					}
