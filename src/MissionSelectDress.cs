@@ -41,11 +41,11 @@ public class MissionSelectDress : MyBehaviour{
 				}
 			case "plate":
 				{
-					EquipDress c = _t.GetComponent<EquipDress>();
+					EquipDress plate = _t.GetComponent<EquipDress>();
 
-					c.Start();
+					plate.Start();
 
-					c.setValue(SelectDress.id);
+					plate.setValue(SelectDress.id);
 					break;
 					
 				}
