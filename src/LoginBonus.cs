@@ -51,7 +51,7 @@ public class LoginBonus : MyBehaviour {
 		Debug.Log ("_text:" + _text + ":" + json.HasField ("LoginBonusResult"));
 		if (json.HasField ("LoginBonusResult") && !json ["LoginBonusResult"].IsNull) {
 			GameObject prefab = Resources.Load ("prefab/gacha_result") as GameObject;
-			this.m_dialog = GameObject.Instantiate (prefab) as GameObject;
+			this.m_dialog = GameObject.Instantiate (prefab);
 			this.m_dialog.SetActive (true);	
 			this.setLoginItemDialog (this.m_dialog, _text);
 			m_connect = true;
@@ -65,10 +65,10 @@ public class LoginBonus : MyBehaviour {
 	}
 	public void eventIcon(int _index){
 		if (!m_connect) {
-			System.Collections.Hashtable m_postData = new System.Collections.Hashtable ();
-			m_postData.Add ("user_id", SaveData.Player ().UserId);
-			m_postData.Add("index",_index);
-			Connect("gacha/loginbonus", m_postData, false);
+			System.Collections.Hashtable postData = new System.Collections.Hashtable ();
+			postData.Add ("user_id", SaveData.Player ().UserId);
+			postData.Add("index",_index);
+			Connect("gacha/loginbonus", postData, false);
 		}
 		SaveData.Player ().LoginBonus.Add (_index);
 		SaveData.Save ();

@@ -32,14 +32,12 @@ public class MyBehaviour : MonoBehaviour {
 	//X座標論理座標を物理座標へ
 	public float P2TX(float _x){
 
-		float _retx = _x + 360f;
-		return _retx;
+		return _x + SCREEN_W_HALF;
 	}
 	//Y座標論理座標を物理座標へ
 	public float P2TY(float _y){
 
-		float _rety = SCREEN_H - (_y + 640f);
-		return _rety;
+		return SCREEN_H - (_y + 640f);
 	}
 	public void alpha(GameObject obj, float alpha){
 		
@@ -94,9 +92,7 @@ public class MyBehaviour : MonoBehaviour {
 	}
 	public Vector3 scale(GameObject obj){
 		Image image = obj.GetComponent<Image>();
-		Vector3 _scale = image.rectTransform.localScale;
-		
-		return _scale;
+		return image.rectTransform.localScale;
 	}
 	public void position(GameObject obj, float x, float y){
 		Image image = obj.GetComponent<Image>();
@@ -122,8 +118,7 @@ public class MyBehaviour : MonoBehaviour {
 	public Vector2 position_rect(GameObject obj){
 
 		RectTransform rect = obj.GetComponent<RectTransform>();
-		Vector2 pos = rect.anchoredPosition;
-		return pos;
+		return rect.anchoredPosition;
 
 	}
 	public void positionRaw(GameObject obj, float x, float y){
@@ -145,8 +140,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (image) {
 
 			RectTransform rectTransform = image.rectTransform;
-			Vector2 v = rectTransform.anchoredPosition;
-			return v;
+			return rectTransform.anchoredPosition;
 		}
 		return Vector2.zero;
 	}
@@ -155,7 +149,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (json.HasField ("AddItemView")) {
 			//アイテムを追加したらダイアログを表示
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/gacha_result");
-			GameObject dialog = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog = Instantiate(pre_dialog);
 			createItemDialog(dialog,json["AddItemView"]["type"].str,(int)json["AddItemView"]["id"].n,(int)json["AddItemView"]["value"].n);
 			dialog.SetActive (true);			
 		}
@@ -247,9 +241,9 @@ public class MyBehaviour : MonoBehaviour {
 			if(rootObj.name == "Header"){
 				
 				foreach(Transform child in rootObj.transform){
-					Header s = child.GetComponent<Header>();
-					if(s){
-						return s;
+					Header header = child.GetComponent<Header>();
+					if(header){
+						return header;
 					}
 				}
 			}
@@ -282,7 +276,7 @@ public class MyBehaviour : MonoBehaviour {
 		if (json.HasField ("error_code")) {
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-			GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog  = Instantiate(pre_dialog);
 			Dialog1 d = dialog.GetComponent<Dialog1>();
 			d.SetBackTitle(true);
 			dialog.SetActive (true);
@@ -353,7 +347,7 @@ public class MyBehaviour : MonoBehaviour {
 					if(_id < 0){
 						
 						GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-						GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+						GameObject dialog  = Instantiate(pre_dialog);
 						dialog.SetActive (true);
 						dialog.SendMessage("setText","ユーザー情報が不正です");
 						Handheld.StopActivityIndicator();
@@ -379,7 +373,7 @@ public class MyBehaviour : MonoBehaviour {
 			Debug.Log(www.error);
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-			GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog  = Instantiate(pre_dialog);
 			dialog.SendMessage("IsBackHome",_backhome);
 			dialog.SetActive (true);
 			dialog.SendMessage("setText",www.error);
@@ -391,7 +385,7 @@ public class MyBehaviour : MonoBehaviour {
 			Debug.Log("Timed out");
 
 			GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-			GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+			GameObject dialog  = Instantiate(pre_dialog);
 			dialog.SendMessage("IsBackHome",_backhome);
 			dialog.SetActive (true);
 			dialog.SendMessage("setText","Timed Out");
@@ -406,7 +400,7 @@ public class MyBehaviour : MonoBehaviour {
 	public GameObject createDressIcon(GameObject prefab , MissionDressData d){
 		
 		//サムネイルの取得
-		GameObject dressPanelInstance = Instantiate(prefab) as GameObject;
+		GameObject dressPanelInstance = Instantiate(prefab);
 		dressPanelInstance.SetActive (true);
 		Image ico = dressPanelInstance.GetComponent<Image>();
 		if(d.type == "dress"){
@@ -432,7 +426,7 @@ public class MyBehaviour : MonoBehaviour {
 	public void setAlertDialog(string _text){
 		
 		GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-		GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+		GameObject dialog  = Instantiate(pre_dialog);
 		dialog.SetActive (true);
 		dialog.SendMessage("setText",_text);
 	}
@@ -440,7 +434,7 @@ public class MyBehaviour : MonoBehaviour {
 	public void setErrorDialog(string _text){
 		
 		GameObject pre_dialog = (GameObject)Resources.Load("prefab/dialog1");
-		GameObject dialog  = (GameObject)Instantiate(pre_dialog);
+		GameObject dialog  = Instantiate(pre_dialog);
 		Dialog1 d = dialog.GetComponent<Dialog1>();
 		d.SetBackTitle(true);
 		dialog.SetActive (true);
@@ -449,8 +443,7 @@ public class MyBehaviour : MonoBehaviour {
 	//ドレス所持数
 	public int getDressCount (){
 		
-		int c = SaveData.Equip ().EquipList.Count;
-		return c;
+		return SaveData.Equip ().EquipList.Count;
 	}
 	//SEを再生する
 	public void playSe(){
@@ -483,12 +476,12 @@ public class MyBehaviour : MonoBehaviour {
 					switch(_tt.name)
 					{
 					case "Name":
-						UnityEngine.UI.Text t1 = _tt.GetComponent<UnityEngine.UI.Text>();
-						t1.text = MASTER.GET_DRESS_M(keyword).Name;
+						UnityEngine.UI.Text nameText = _tt.GetComponent<UnityEngine.UI.Text>();
+						nameText.text = MASTER.GET_DRESS_M(keyword).Name;
 						break;
 					case "Info":
-						UnityEngine.UI.Text t2 = _tt.GetComponent<UnityEngine.UI.Text>();
-						t2.text = MASTER.GET_DRESS_M(keyword).Info;
+						UnityEngine.UI.Text infoText = _tt.GetComponent<UnityEngine.UI.Text>();
+						infoText.text = MASTER.GET_DRESS_M(keyword).Info;
 						break;
 					case "icon":
 						UnityEngine.UI.Image icon = _tt.GetComponent<UnityEngine.UI.Image>();
@@ -551,17 +544,17 @@ public class MyBehaviour : MonoBehaviour {
 					switch(_tt.name)
 					{
 					case "Name":
-						UnityEngine.UI.Text t1 = _tt.GetComponent<UnityEngine.UI.Text>();
+						UnityEngine.UI.Text nameText = _tt.GetComponent<UnityEngine.UI.Text>();
 						Debug.Log ("keyword:"+json["item_type"].str + json["item_id"].str);
-						t1.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Name;
+						nameText.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Name;
 						if(value > 1){
 							
-							t1.text += "<color=red>×" + value + "</color>";
+							nameText.text += "<color=red>×" + value + "</color>";
 						}
 						break;
 					case "Info":
-						UnityEngine.UI.Text t2 = _tt.GetComponent<UnityEngine.UI.Text>();
-						t2.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Info;
+						UnityEngine.UI.Text infoText = _tt.GetComponent<UnityEngine.UI.Text>();
+						infoText.text = MASTER.GET_DRESS_M(json["item_type"].str + json["item_id"].str).Info;
 						break;
 					case "icon":
 						UnityEngine.UI.Image icon = _tt.GetComponent<UnityEngine.UI.Image>();
@@ -667,14 +660,11 @@ public class MyBehaviour : MonoBehaviour {
 				LoadAsset la = rootObj.GetComponent<LoadAsset>();
 
 				Texture2D _tex = la.m_Texture[_id];
-				Sprite _spr = Sprite.Create(_tex,new Rect(0.0f,0.0f, _tex.width, _tex.height),Vector2.zero);
-
-				return _spr;
+				return Sprite.Create(_tex,new Rect(0.0f,0.0f, _tex.width, _tex.height),Vector2.zero);
 			}
 		}
 
 		Texture2D tex = Resources.Load<Texture2D>("shop/shop_chara00");
-		Sprite spr = Sprite.Create(tex,new Rect(0.0f,0.0f, tex.width, tex.height),Vector2.zero);
-		return spr;
+		return Sprite.Create(tex,new Rect(0.0f,0.0f, tex.width, tex.height),Vector2.zero);
 	}
 }
