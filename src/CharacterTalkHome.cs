@@ -111,7 +111,7 @@ public class CharacterTalkHome : Scene
         if (UnityEngine.Random.Range(0,10) < bagel)
         {
             GameObject message_window = (GameObject)Resources.Load("prefab/message_window");
-            GameObject dialog = Instantiate(message_window) as GameObject;
+            GameObject dialog = Instantiate(message_window);
             dialog.SetActive(true);
             dialog.transform.SetParent(this.gameObject.transform);
             Destroy(dialog, 10f);
@@ -189,7 +189,7 @@ public class CharacterTalkHome : Scene
             {
                 //爆弾作る
                 GameObject bomb_character = (GameObject)Resources.Load("prefab/bomb_character");
-                GameObject bomb_character_gameobject = Instantiate(bomb_character) as GameObject;
+                GameObject bomb_character_gameobject = Instantiate(bomb_character);
                 Image img_new = bomb_character_gameobject.GetComponent<Image>();
                 img_new.sprite = GetCharacterTexture(0);
                 //メインキャラクター消す。

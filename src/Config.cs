@@ -17,7 +17,7 @@ public class Config : MonoBehaviour
     public void openConfig()
     {
         GameObject dialog_config = (GameObject)Resources.Load("prefab/dialog_config");
-        GameObject dialog_config_game = Instantiate(dialog_config) as GameObject;
+        GameObject dialog_config_game = Instantiate(dialog_config);
         dialog_config_game.SetActive(true);
 
     }

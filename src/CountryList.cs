@@ -10,7 +10,7 @@ public class CountryList : MonoBehaviour
         foreach (string country in MASTER.COUNTRY_TBL)
         {
             GameObject country_list = (GameObject)Resources.Load("prefab/country_list");
-            GameObject country_list_game = Instantiate(country_list) as GameObject;
+            GameObject country_list_game = Instantiate(country_list);
             country_list_game.SetActive(true);
             country_list_game.transform.SetParent(this.gameObject.transform);
             btnCountryList btn = country_list_game.GetComponent<btnCountryList>();

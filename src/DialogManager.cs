@@ -48,7 +48,7 @@ public class DialogManager : MonoBehaviour
 
         GameObject dialog = (GameObject)Resources.Load("prefab/dialog");
 
-        GameObject dialog_game = Instantiate(dialog) as GameObject;
+        GameObject dialog_game = Instantiate(dialog);
         dialog_game.SetActive(true);
 
         DialogBase script = dialog_game.GetComponent<DialogBase>();

@@ -44,7 +44,7 @@ public class DressButton : MonoBehaviour
         }
 
         GameObject dialog_m = (GameObject)Resources.Load("prefab/dialog_select_dress");
-        GameObject dialog_m_game = Instantiate(dialog_m) as GameObject;
+        GameObject dialog_m_game = Instantiate(dialog_m);
         MissionSelectDress m = dialog_m_game.GetComponent<MissionSelectDress>();
         m.SelectDress = SaveData.GetDressId(this.ID);
         m.Call(this.IsEquip);

@@ -250,7 +250,7 @@ public class EventCommandPrefab: EventCommand{
 	
 	public override void update(){
 		GameObject obj = (GameObject)Resources.Load ("prefab/"+pre);
-		GameObject go = (GameObject)GameObject.Instantiate (obj);
+		GameObject go = GameObject.Instantiate (obj);
 		go.SetActive (true);
 		foreach (Transform comp in go.transform) {
 			if(comp.name == "Button"){

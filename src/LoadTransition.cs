@@ -153,7 +153,7 @@ public class LoadTransition : MonoBehaviour {
 	// プレハブから作ったインスタンスを使いまわしたいとき用。シーン名で
 	public static LoadTransition InstantiateWithLevel (LoadTransition prefab, string levelName)
 	{
-		var instance = (LoadTransition)Instantiate(prefab);
+		var instance = Instantiate(prefab);
 		instance.isIndex = false;
 		instance.levelIndexOrName = levelName;
 		return instance;
@@ -162,7 +162,7 @@ public class LoadTransition : MonoBehaviour {
 	// プレハブから作ったインスタンスを使いまわしたいとき用。シーンインデックスで
 	public static LoadTransition InstantiateWithLevel (LoadTransition prefab, int levelIndex)
 	{
-		var instance = (LoadTransition)Instantiate(prefab);
+		var instance = Instantiate(prefab);
 		instance.isIndex = true;
 		instance.levelIndexOrName = levelIndex.ToString();
 		return instance;
