@@ -56,7 +56,7 @@ public class EventScriptBase : HMEventScript
 
 	public void Awake(){
 		foreach (Transform comp in gameObject.transform) {
-			switch((string)comp.name){
+			switch(comp.name){
 			case "Character":
 				Image img = comp.GetComponent<Image>();
 				if(img){

@@ -12,7 +12,7 @@ public class GameMainTuto : GameMain
     void Start()
     {
         m_current_mission_id = 1;
-        GLOBAL.SelectStage = (int)m_current_mission_id;
+        GLOBAL.SelectStage = m_current_mission_id;
         LoadStageData("stage" + m_current_mission_id);
     }
 
