@@ -224,8 +224,7 @@ public class CharacterTalkHome : Scene
     }
     void Update()
     {
-        Vector3 s = m_character.transform.localScale;
-        s = Vector3.one + Vector3.one * Mathf.Sin(m_fcount) * m_fcount * 0.002f;
+        Vector3 s = Vector3.one + Vector3.one * Mathf.Sin(m_fcount) * m_fcount * 0.002f;
         m_fcount *= 0.95f;
         m_character.transform.localScale = s;
         updateWindow();
