@@ -132,8 +132,8 @@ public class GachaCursor : Scene {
 			AdWait++;
 			if (AdWait > 30*10) {
 				// 見れなかった時はお詫びダイアログ
-				GameObject gacha_result = (GameObject)Resources.Load ("prefab/dialog/dialog_sorry");
-				GameObject obj = Instantiate (gacha_result);
+				GameObject dialog_sorry = (GameObject)Resources.Load ("prefab/dialog/dialog_sorry");
+				GameObject obj = Instantiate (dialog_sorry);
 				obj.SetActive (true);
 				AdFlg = 0;
 			}
@@ -165,23 +165,23 @@ public class GachaCursor : Scene {
 				foreach (Transform c in child) {
 					switch (c.name) {
 					case "Name":
-						Text t = c.GetComponent<Text> ();
+						Text nameText = c.GetComponent<Text> ();
 						Debug.Log ("keyword:" + result ["item_type"].str + result ["item_id"].str);
-						t.text = MASTER.GET_DRESS_M (result ["item_type"].str + result ["item_id"].str).Name;
-						dgr.Name = t.text;
+						nameText.text = MASTER.GET_DRESS_M (result ["item_type"].str + result ["item_id"].str).Name;
+						dgr.Name = nameText.text;
 						break;
 					case "Info":
-						Text t2 = c.GetComponent<Text> ();
-						t2.text = MASTER.GET_DRESS_M (result ["item_type"].str + result ["item_id"].str).Info;
+						Text infoText = c.GetComponent<Text> ();
+						infoText.text = MASTER.GET_DRESS_M (result ["item_type"].str + result ["item_id"].str).Info;
 						break;
 					case "icon":
-						Image t3 = c.GetComponent<Image> ();
+						Image icon = c.GetComponent<Image> ();
 						switch (itype) {
 						case "dress":
-							t3.sprite = Resources.Load<Sprite> ("dress/weapon_a" + (iid).ToString ("00"));
+							icon.sprite = Resources.Load<Sprite> ("dress/weapon_a" + (iid).ToString ("00"));
 							break;
 						case "summon":
-							t3.sprite = Resources.Load<Sprite> ("item/weapon_seirei_" + (iid).ToString ("00"));
+							icon.sprite = Resources.Load<Sprite> ("item/weapon_seirei_" + (iid).ToString ("00"));
 							break;
 						}
 						break;
@@ -253,13 +253,13 @@ public class GachaCursor : Scene {
 			GachaFlg = true;
 		} else {
 			GameObject obj = (GameObject)Resources.Load ("prefab/dialog1");
-			GameObject nuw = Instantiate (obj);
-			nuw.SetActive (true);
+			GameObject dialog = Instantiate (obj);
+			dialog.SetActive (true);
 
 			if (SaveData.Player ().Money == 0) {
-				nuw.SendMessage ("setText", MASTER.GET_TEXT_M ("gacha_no_money"));
+				dialog.SendMessage ("setText", MASTER.GET_TEXT_M ("gacha_no_money"));
 			} else {
-				nuw.SendMessage ("setText", MASTER.GET_TEXT_M ("gacha_max"));
+				dialog.SendMessage ("setText", MASTER.GET_TEXT_M ("gacha_max"));
 			}
 		}
 	}
