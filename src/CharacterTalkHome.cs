@@ -50,18 +50,18 @@ public class CharacterTalkHome : Scene
         {
             m_dress_index++;
         }
-        int temp = 0;
+        int dress_num = 0;
         foreach (ItemData item in SaveData.Item().ItemList)
         {
             if ((item.type == "dress") && (item.value > 0))
             {
-                temp++;
+                dress_num++;
             }
         }
-        Debug.Log(string.Empty + temp + "個持ってます");
-        if (temp > 0)
+        Debug.Log(string.Empty + dress_num + "個持ってます");
+        if (dress_num > 0)
         {
-            m_dress_index = m_dress_index % temp;
+            m_dress_index = m_dress_index % dress_num;
             int index = 0;
             foreach (ItemData item2 in SaveData.Item().ItemList)
             {
@@ -103,12 +103,12 @@ public class CharacterTalkHome : Scene
         m_fcount = 20.0f;
 
         //システムウィンドウ
-        int bagel = (int)(m_bomb_gauge/200);
-        if (bagel < 3)
+        int chance = (int)(m_bomb_gauge/200);
+        if (chance < 3)
         {
-            bagel = 3;
+            chance = 3;
         }
-        if (UnityEngine.Random.Range(0,10) < bagel)
+        if (UnityEngine.Random.Range(0,10) < chance)
         {
             GameObject message_window = (GameObject)Resources.Load("prefab/message_window");
             GameObject dialog = Instantiate(message_window);
