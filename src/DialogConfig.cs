@@ -21,16 +21,16 @@ public class DialogConfig : MyBehaviour {
         {
             //国
             Transform tran1 = GetTransformFromName(tran, "Country");
-            Transform tran2 = GetTransformFromName(tran1, "Image");
-            if (tran2)
+            Transform flagTf = GetTransformFromName(tran1, "Image");
+            if (flagTf)
             {
-                m_country = tran2.GetComponent<Image>();
+                m_country = flagTf.GetComponent<Image>();
             }
             //言語
-            Transform tran3 = GetTransformFromName(tran, "Language");
-            if (tran3)
+            Transform languageTf = GetTransformFromName(tran, "Language");
+            if (languageTf)
             {
-                foreach (Transform trans in tran3)
+                foreach (Transform trans in languageTf)
                 {
                     if (trans.name == "english")
                     {
@@ -101,10 +101,10 @@ public class DialogConfig : MyBehaviour {
         Debug.Log("temp:" + tempName);
         Transform tran = GetTransformFromName(transform, "Panel");
         //言語
-        Transform tran3 = GetTransformFromName(tran, "Language");
-        if (tran3)
+        Transform languageTf = GetTransformFromName(tran, "Language");
+        if (languageTf)
         {
-            ToggleGroup group = tran3.GetComponent<ToggleGroup>();
+            ToggleGroup group = languageTf.GetComponent<ToggleGroup>();
             foreach (Toggle toggle in group.ActiveToggles())
             {
                 Debug.Log("toggle name" + toggle.gameObject.name);
