@@ -71,10 +71,10 @@ public class ItemListAll : MyBehaviour
                 for (int i = 0; i < d.value; i++)
                 {
                     // 装備ははずす
-                    int ckeck_rule = checkEq(equip, d);
-                    if (ckeck_rule >= 0)
+                    int equip_index = checkEq(equip, d);
+                    if (equip_index >= 0)
                     {
-                        equip.RemoveAt(ckeck_rule);
+                        equip.RemoveAt(equip_index);
                         continue;
                     }
                     GameObject _obj = GameObject.Instantiate(_prefab);
