@@ -13,10 +13,8 @@ public class ItemList : MyBehaviour
 
         GameObject _prefab = (GameObject)Resources.Load("prefab/btn_equip");
 
-        int num = SaveData.Player().Level();
-        int maxcount = 0;
-        int maxnum = SaveData.MaxEquipDressNum();
-        maxcount += maxnum;
+        int level = SaveData.Player().Level();
+        int maxcount = SaveData.MaxEquipDressNum();
         maxcount++;
 
         // 既存のボタンを削除する
@@ -48,21 +46,21 @@ public class ItemList : MyBehaviour
                         Text i_num = t.GetComponent<Text>();
                         if (i_num)
                         {
-                            if (num < 3)
+                            if (level < 3)
                             {
                                 i_num.text = "LV3";
                             }
-                            else if (num < 5)
+                            else if (level < 5)
                             {
                                 i_num.text = "LV5";
                             }
-                            else if (num < 10)
+                            else if (level < 10)
                             {
                                 i_num.text = "LV10";
                             }
                             else
                             {
-                                i_num.text = "LV" + ((num/10)*10+10);
+                                i_num.text = "LV" + ((level/10)*10+10);
                             }
                         }
                     }
