@@ -90,13 +90,13 @@ public class EventScriptBase : HMEventScript
 	}
 	public void addView(string _name,bool _show){
 		
-		EventCommandView message = new EventCommandView ();
+		EventCommandView view = new EventCommandView ();
 		foreach (Transform comp in gameObject.transform) {
 			if(comp.name == _name){
-				message.init(comp.gameObject,_show);
+				view.init(comp.gameObject,_show);
 			}
 		}
-		EC ().Add (message);
+		EC ().Add (view);
 	}
 	
 	public void addWait(int _wait){
@@ -133,15 +133,15 @@ public class EventScriptBase : HMEventScript
 		EC ().Add (voice);
 	}
 
-	public void addShake(string _mes){
+	public void addShake(string _name){
 
-		EventCommandShake message = new EventCommandShake ();
+		EventCommandShake shake = new EventCommandShake ();
 		foreach (Transform comp in gameObject.transform) {
-			if(comp.name == _mes){
-				message.init(comp.gameObject,4);
+			if(comp.name == _name){
+				shake.init(comp.gameObject,4);
 			}
 		}
-		EC ().Add (message);
+		EC ().Add (shake);
 	}
 	
 	public void addChgScene(string _scene_file){
