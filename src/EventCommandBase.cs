@@ -244,8 +244,8 @@ public class EventCommandPrefab: EventCommand{
 	
 	public string pre {get;set;}
 	
-	public void init(string _scene){
-		pre = _scene;
+	public void init(string _prefab){
+		pre = _prefab;
 	}
 	
 	public override void update(){
