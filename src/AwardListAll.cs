@@ -25,7 +25,7 @@ public class AwardListAll : MyBehaviour
 
 		for(var i=0; i<MASTER.AWARD.Count; i++)
 		{
-			AWARD_MASTER mass = MASTER.AWARD ["award" + i];
+			AWARD_MASTER award = MASTER.AWARD ["award" + i];
 
 			GameObject pref = Instantiate (prefab);
 			pref.SetActive (true);
@@ -33,7 +33,7 @@ public class AwardListAll : MyBehaviour
 			RectTransform rect = pref.GetComponent<RectTransform>();
 			rect.localScale = Vector3.one;
 			btnAward btn = pref.GetComponent<btnAward>();
-			btn.Id = mass.Id;
+			btn.Id = award.Id;
 			length ++;
 		}
 	}
