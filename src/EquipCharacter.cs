@@ -34,13 +34,13 @@ public class EquipCharacter : MyBehaviour
 	void setId(int _id = -1)
 	{
 		// Negative ids, including the default -1 from Start, fall back to 0.
-		int valuecheck = _id;
-		if (valuecheck < 0)
+		int id = _id;
+		if (id < 0)
 		{
-			valuecheck = 0;
+			id = 0;
 		}
 
-		this.m_character.sprite = this.GetCharacterTexture(valuecheck);
+		this.m_character.sprite = this.GetCharacterTexture(id);
 		Vector3 _p = this.m_character.rectTransform.position;
 		_p.x -= 200;
 		off_x = -200;
