@@ -50,18 +50,18 @@ public class CharacterTalkHome : Scene
         {
             m_dress_index++;
         }
-        int temp = 0;
+        int dress_num = 0;
         foreach (ItemData item in SaveData.Item().ItemList)
         {
             if ((item.type == "dress") && (item.value > 0))
             {
-                temp++;
+                dress_num++;
             }
         }
-        Debug.Log(string.Empty + temp + "個持ってます");
-        if (temp > 0)
+        Debug.Log(string.Empty + dress_num + "個持ってます");
+        if (dress_num > 0)
         {
-            m_dress_index = m_dress_index % temp;
+            m_dress_index = m_dress_index % dress_num;
             int index = 0;
             foreach (ItemData item2 in SaveData.Item().ItemList)
             {
@@ -103,15 +103,15 @@ public class CharacterTalkHome : Scene
         m_fcount = 20.0f;
 
         //システムウィンドウ
-        int bagel = (int)(m_bomb_gauge/200);
-        if (bagel < 3)
+        int chance = (int)(m_bomb_gauge/200);
+        if (chance < 3)
         {
-            bagel = 3;
+            chance = 3;
         }
-        if (UnityEngine.Random.Range(0,10) < bagel)
+        if (UnityEngine.Random.Range(0,10) < chance)
         {
             GameObject message_window = (GameObject)Resources.Load("prefab/message_window");
-            GameObject dialog = Instantiate(message_window) as GameObject;
+            GameObject dialog = Instantiate(message_window);
             dialog.SetActive(true);
             dialog.transform.SetParent(this.gameObject.transform);
             Destroy(dialog, 10f);
@@ -189,7 +189,7 @@ public class CharacterTalkHome : Scene
             {
                 //爆弾作る
                 GameObject bomb_character = (GameObject)Resources.Load("prefab/bomb_character");
-                GameObject bomb_character_gameobject = Instantiate(bomb_character) as GameObject;
+                GameObject bomb_character_gameobject = Instantiate(bomb_character);
                 Image img_new = bomb_character_gameobject.GetComponent<Image>();
                 img_new.sprite = GetCharacterTexture(0);
                 //メインキャラクター消す。
@@ -224,8 +224,7 @@ public class CharacterTalkHome : Scene
     }
     void Update()
     {
-        Vector3 s = m_character.transform.localScale;
-        s = Vector3.one + Vector3.one * Mathf.Sin(m_fcount) * m_fcount * 0.002f;
+        Vector3 s = Vector3.one + Vector3.one * Mathf.Sin(m_fcount) * m_fcount * 0.002f;
         m_fcount *= 0.95f;
         m_character.transform.localScale = s;
         updateWindow();

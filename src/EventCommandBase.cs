@@ -244,13 +244,13 @@ public class EventCommandPrefab: EventCommand{
 	
 	public string pre {get;set;}
 	
-	public void init(string _scene){
-		pre = _scene;
+	public void init(string _prefab){
+		pre = _prefab;
 	}
 	
 	public override void update(){
 		GameObject obj = (GameObject)Resources.Load ("prefab/"+pre);
-		GameObject go = (GameObject)GameObject.Instantiate (obj);
+		GameObject go = GameObject.Instantiate (obj);
 		go.SetActive (true);
 		foreach (Transform comp in go.transform) {
 			if(comp.name == "Button"){
