@@ -19,7 +19,7 @@ public class LevelUp : MyBehaviour {
 	/// </summary>
 	public void setLv(int _prev,int _now){
 		GameObject pr=Resources.Load ("prefab/battle/level_up") as GameObject;
-		GameObject ins = GameObject.Instantiate(pr) as GameObject;
+		GameObject ins = GameObject.Instantiate(pr);
 		ins.SetActive(true);
 		ins.transform.SetParent (this.list.transform);
 		RectTransform t=ins.GetComponent<RectTransform>();

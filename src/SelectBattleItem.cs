@@ -142,7 +142,7 @@ public class SelectBattleItem : MonoBehaviour
 
         //ボム生成
         GameObject obj = Resources.Load("prefab/battle/item_use") as GameObject;
-        GameObject instance = Instantiate(obj) as GameObject;
+        GameObject instance = Instantiate(obj);
 
         foreach (GameObject root in this.transform.FindRootObject())
         {
@@ -168,7 +168,7 @@ public class SelectBattleItem : MonoBehaviour
     }
     public void Summon() {
         GameObject obj = Resources.Load("prefab/summon") as GameObject;
-        GameObject instance = Instantiate(obj) as GameObject;
+        GameObject instance = Instantiate(obj);
         instance.SetActive(true);
         exe_item_count = 30;
 

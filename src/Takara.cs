@@ -29,7 +29,7 @@ public class Takara : MyBehaviour
         Destroy(gameObject);
 
         GameObject obj = Resources.Load("prefab/gacha_result") as GameObject;
-        GameObject instance = Instantiate(obj) as GameObject;
+        GameObject instance = Instantiate(obj);
         instance.SetActive(true);
 
         createItemDialog(instance, m_item.type, m_item.id, 1);
