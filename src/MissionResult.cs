@@ -127,7 +127,7 @@ public class MissionResult : MyBehaviour
             Text rank = m_rank.GetComponent<Text>();
             if (timer)
             {
-                int rank_num = (int)(timer.timer / 60) / 15;
+                int rank_num = timer.timer / 60 / 15;
                 switch (rank_num)
                 {
                     case 0:

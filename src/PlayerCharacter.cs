@@ -82,7 +82,7 @@ public class PlayerCharacter : Scene {
 		if (TYPE == 3) {
 			GetComponent<Rigidbody2D> ().mass = 4;
 		} else {
-			GetComponent<Rigidbody2D> ().mass = (float)(2f) - 0.4f;
+			GetComponent<Rigidbody2D> ().mass = 2f - 0.4f;
 		}
 	}
 
@@ -126,9 +126,9 @@ public class PlayerCharacter : Scene {
 		Vector3 m_scale = m_Cursor.transform.localScale;
 		if (check) {
 			//シーンの表示領域とスクリーンの解像度が違うから
-			float r = (float)Screen.width / (float)SCREEN_W;
+			float r = Screen.width / SCREEN_W;
 
-			float rate = m_scale.x / (float)(3);
+			float rate = m_scale.x / 3f;
 
 			//スピードにゴリ押しをかける
 			setSpeed (SPD * r * rate, m_dir.x, m_dir.y);
@@ -265,7 +265,7 @@ public class PlayerCharacter : Scene {
 		m_rect.localPosition = fp;
 
 		//シーンの表示領域とスクリーンの解像度が違うから
-		float r = (float)Screen.width / (float)SCREEN_W;
+		float r = Screen.width / SCREEN_W;
 
 		m_speed *=0.98f;	//少しずつ減速させていく
 		if (m_speed<0.01){

@@ -111,7 +111,7 @@ public class btnAtbDress : MyBehaviour {
 		Image img = m_gauge.GetComponent<Image>();
 
 
-		img.fillAmount=(float)wait/(float)wait_max;
+		img.fillAmount=(float)wait/wait_max;
 		if(wait>0){wait--;}
 
         if (speed_up>0) { speed_up--;
