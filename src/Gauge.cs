@@ -26,8 +26,7 @@ public class Gauge : MonoBehaviour
 
         m_text = m_text_obj.GetComponent<Text>();
 
-        Vector2 v = m_rect.sizeDelta;
-        MAX_WIDTH = v.x;
+        MAX_WIDTH = m_rect.sizeDelta.x;
     }
 
     public void setDamage(int _dmg)

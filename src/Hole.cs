@@ -30,9 +30,8 @@ public class Hole : MyBehaviour
 	// Update is called once per frame
 	void Update () {
 		Image image = transform.GetComponentInChildren<Image> ();
-		Quaternion q = image.rectTransform.rotation;
 		rot += Random.Range (0f, 1f);
-		q = Quaternion.AngleAxis (rot, -Vector3.forward);
+		Quaternion q = Quaternion.AngleAxis (rot, -Vector3.forward);
 		image.rectTransform.rotation = q;
 		if(m_scale_flg){
 			m_hole_effect.SetActive(true);

@@ -29,9 +29,8 @@ public class HoleFix : Hole {
 	void Update () {
 
 		Image m_childimg = gameObject.transform.GetComponentInChildren<Image> ();
-		Quaternion myQuaternion = m_childimg.rectTransform.rotation;
 		rot +=  UnityEngine.Random.Range(0.0f,1.0f);
-		myQuaternion = Quaternion.AngleAxis (rot,Vector3.back);
+		Quaternion myQuaternion = Quaternion.AngleAxis (rot,Vector3.back);
 		m_childimg.rectTransform.rotation = myQuaternion;
 		
 		if(m_scale_flg){

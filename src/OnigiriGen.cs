@@ -27,8 +27,7 @@ public class OnigiriGen : MyBehaviour {
 
 	Vector2 getXY(bool _sp = false){
 		//引力発生する位置
-		Vector2 ret;
-		ret = new Vector2 ();
+		Vector2 ret = new Vector2 ();
 		if(_sp){
 			ret.x = Mathf.Sin (this.gen_count)*300;
 			ret.y = Mathf.Cos (this.gen_count)*300+100;
@@ -77,8 +76,7 @@ public class OnigiriGen : MyBehaviour {
 		}		
 		img.sprite =(Resources.Load<Sprite>("onigiri/train_enemy"+t.ToString("00")));
 
-		Vector2 xy = new Vector2();
-		xy = this.getXY (_sp);
+		Vector2 xy = this.getXY (_sp);
 		if(_x != 0 || _y !=0){
 			xy.x = _x;
 			xy.y = _y;

@@ -14,8 +14,7 @@ public class OnigiriMain : MyBehaviour {
 	// Use this for initialization
 	void Start () {
 		timer = m_timer.GetComponent<BattleTimer>();
-		GameObject prefabPlayerCharacter = null;
-		prefabPlayerCharacter = (GameObject)Resources.Load ("prefab/player_onigiri");
+		GameObject prefabPlayerCharacter = (GameObject)Resources.Load ("prefab/player_onigiri");
 		GameObject insPlayerCharacter = GameObject.Instantiate (prefabPlayerCharacter);
 		insPlayerCharacter.SetActive(true);
 		PlayerCharacterOnigiri plyrChr = insPlayerCharacter.GetComponent<PlayerCharacterOnigiri>();

@@ -28,8 +28,6 @@ public class battleItem : MyBehaviour {
         d *= length / 60f;
         position(this.gameObject, p.x + d.x, p.y + d.y);
 
-        p = position(this.gameObject);
-
 
         if (move_count > 0)
         {

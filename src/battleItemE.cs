@@ -23,8 +23,6 @@ public class battleItemE : battleItem {
         d *= length / 60f;
         position(this.gameObject, p.x + d.x, p.y + d.y);
 
-        p = position(this.gameObject);
-
 
         if (move_count > 0)
         {

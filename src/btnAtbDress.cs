@@ -207,8 +207,7 @@ public class btnAtbDress : MyBehaviour {
 
             if (power_up > 0)
             {
-                float calc=dmg*1.5f;
-                dmg=(int)calc;
+                dmg=(int)(dmg*1.5f);
             }
 
             GameObject prefab;
