@@ -27,16 +27,16 @@ public class PlayerCharacterOnigiri : PlayerCharacter {
         if (End) {
             CircleCollider2D circle =  gameObject.GetComponent<CircleCollider2D>();
             circle.radius = 1;
-            Vector3 __s = gameObject.transform.localScale;
-            __s *= 1.2f;
-            gameObject.transform.localScale = __s;
+            Vector3 s = gameObject.transform.localScale;
+            s *= 1.2f;
+            gameObject.transform.localScale = s;
 
             Image _img = GetComponent<Image>();
             if( _img ){
-                Color __c = _img.color;
-                __c.a *= 0.9f;
-                _img.color = __c;
-                if( __c.a < 0.05f ){
+                Color c = _img.color;
+                c.a *= 0.9f;
+                _img.color = c;
+                if( c.a < 0.05f ){
                     Destroy(gameObject );
                 }
             }
@@ -46,8 +46,8 @@ public class PlayerCharacterOnigiri : PlayerCharacter {
 
         if (Appear) {
             scale (gameObject, scale(gameObject) * 0.9f);
-            Vector3 __scale = scale (gameObject);
-            if (__scale.x < 1.0f) {
+            Vector3 sca = scale (gameObject);
+            if (sca.x < 1.0f) {
                 scale (gameObject, Vector3.one);
                 Appear = false;
                 CircleCollider2D circle =  gameObject.GetComponent<CircleCollider2D>();
@@ -66,17 +66,17 @@ public class PlayerCharacterOnigiri : PlayerCharacter {
             
         }
 
-        float __ratio = Screen.width / SCREEN_W;
+        float ratio = Screen.width / SCREEN_W;
         m_speed *= 0.98f;
         if (m_speed < 0.01) {
             m_speed = 0;
         }
-        float _limit_speed = 200.3f * __ratio;
+        float _limit_speed = 200.3f * ratio;
         if (GetComponent<Rigidbody2D> ().velocity.magnitude > _limit_speed)
         {
             GetComponent<Rigidbody2D> ().velocity = GetComponent<Rigidbody2D> ().velocity * 0.9f;
         } 
-        else if(GetComponent<Rigidbody2D> ().velocity.magnitude > 0.100f * __ratio ){
+        else if(GetComponent<Rigidbody2D> ().velocity.magnitude > 0.100f * ratio ){
             GetComponent<Rigidbody2D> ().velocity = GetComponent<Rigidbody2D> ().velocity * 0.8f;
         } else {
             GetComponent<Rigidbody2D> ().velocity = Vector3.zero;
@@ -94,11 +94,11 @@ public class PlayerCharacterOnigiri : PlayerCharacter {
         GLOBAL.BattleCombo = 0;
         //スピード計算して、
         //速度アップします。
-        float __ratio = Screen.width / SCREEN_W;
+        float ratio = Screen.width / SCREEN_W;
         if (AVOPER > 0) {
-            setSpeed (360000*__ratio, m_dir.x, m_dir.y);
+            setSpeed (360000*ratio, m_dir.x, m_dir.y);
         } else {
-            setSpeed (300000*__ratio, m_dir.x, m_dir.y);
+            setSpeed (300000*ratio, m_dir.x, m_dir.y);
         }
         m_Cursor.transform.localScale = new Vector3 (0.2f, 0.2f, 0.2f);
         m_Cursor.SetActive (false);
