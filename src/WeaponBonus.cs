@@ -20,9 +20,9 @@ public class WeaponBonus : MonoBehaviour {
 			
 			if(t2)
 			{
-	            ItemData id=SaveData.TempItem().check(arrayid,"power");
-	            if(id!=null){	
-		            t2.text="+"+id.value;
+	            ItemData data=SaveData.TempItem().check(arrayid,"power");
+	            if(data!=null){	
+		            t2.text="+"+data.value;
 		            arrayid++;
 	            }
 				

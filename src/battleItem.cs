@@ -49,10 +49,10 @@ public class battleItem : MyBehaviour {
                 m_rect.localPosition = m_goal;
                 //爆弾を生成
                 GameObject prefab = (GameObject)Resources.Load("prefab/battle/battle_bomb");
-                GameObject dress = GameObject.Instantiate(prefab);
-                dress.SetActive(true);
+                GameObject bomb = GameObject.Instantiate(prefab);
+                bomb.SetActive(true);
 
-                Bomb script = dress.GetComponent<Bomb>();
+                Bomb script = bomb.GetComponent<Bomb>();
                 script.m_radius = radius;
                 script.x = m_goal.x;
                 script.y = m_goal.y;
@@ -60,7 +60,7 @@ public class battleItem : MyBehaviour {
                 {
                     if (g.name == "Wall")
                     {
-                        dress.transform.SetParent(g.transform);
+                        bomb.transform.SetParent(g.transform);
                     }
                 }
 

@@ -46,10 +46,10 @@ public class battleItemE : battleItem {
 
                 //爆弾を生成
                 GameObject prefab = (GameObject)Resources.Load("prefab/battle/battle_bomb_enemy");
-                GameObject dress = GameObject.Instantiate(prefab);
-                dress.SetActive(true);
+                GameObject bomb = GameObject.Instantiate(prefab);
+                bomb.SetActive(true);
 
-                Bomb script = dress.GetComponent<Bomb>();
+                Bomb script = bomb.GetComponent<Bomb>();
                 script.m_radius = radius;
                 script.x = m_goal.x;
                 script.y = m_goal.y;
@@ -57,7 +57,7 @@ public class battleItemE : battleItem {
                 {
                     if (g.name == "Wall")
                     {
-                        dress.transform.SetParent(g.transform);
+                        bomb.transform.SetParent(g.transform);
                     }
                 }
 
