@@ -226,22 +226,22 @@ public class btnAtbDress : MyBehaviour {
 
             Image image = dress.GetComponent<Image>();
             image.sprite = GetCharacterTexture(id);
-            AtbAttack ss = dress.GetComponent<AtbAttack>();
+            AtbAttack attack = dress.GetComponent<AtbAttack>();
 
             if (index==0){
-				ss.Dmg=dmg;
+				attack.Dmg=dmg;
 			}else{
-				ss.Dmg=0;
+				attack.Dmg=0;
 			}
-            ss.Type = type;
-            ss.DamageObject = m_Damage;
-            Debug.Log("ddd:"+ss.Dmg);
+            attack.Type = type;
+            attack.DamageObject = m_Damage;
+            Debug.Log("ddd:"+attack.Dmg);
 
             if (type <= 1)
             {
-                ss.vec = new Vector2(-30, 0);
+                attack.vec = new Vector2(-30, 0);
                 position_rect(dress, 0, 0);
-                ss.Wait = 30;
+                attack.Wait = 30;
             }
             else
             {
@@ -250,58 +250,58 @@ public class btnAtbDress : MyBehaviour {
                 {
                     if (index== 0)
                     {
-                        ss.vec = new Vector2(-30, -10);
+                        attack.vec = new Vector2(-30, -10);
                         position_rect(dress, 300, 500);
                     }
                     else
                     {
-                        ss.vec = new Vector2(-30, 10);
+                        attack.vec = new Vector2(-30, 10);
                         position_rect(dress, 300, 200);
                     }
-                    ss.Wait = 30;
+                    attack.Wait = 30;
                 }
                 else if (type == 3)
                 {
                     if (index == 0)
                     {
-                        ss.vec = new Vector2(-30, -10);
+                        attack.vec = new Vector2(-30, -10);
                         position_rect(dress, 300, 500);
                     }
                     else if (index == 1)
                     {
-                        ss.vec = new Vector2(-30, 0);
+                        attack.vec = new Vector2(-30, 0);
                         position_rect(dress, 350, 200);
                     }
                     else
                     {
-                        ss.vec = new Vector2(-30, 10);
+                        attack.vec = new Vector2(-30, 10);
                         position_rect(dress, 300, -100);
                     }
-                    ss.Wait = 30;
+                    attack.Wait = 30;
                 }
                 else if (type == 4)
                 {
                     if (index == 0)
                     {
-                        ss.vec = new Vector2(-30, -10);
+                        attack.vec = new Vector2(-30, -10);
                         position_rect(dress, 300, 500);
                     }
                     else if (index == 1)
                     {
-                        ss.vec = new Vector2(-30, 20);
+                        attack.vec = new Vector2(-30, 20);
                         position_rect(dress, 300, -100);
                     }
                     else if (index == 2)
                     {
-                        ss.vec = new Vector2(30, -10);
+                        attack.vec = new Vector2(30, -10);
                         position_rect(dress, -800, 500);
                     }
                     else
                     {
-                        ss.vec = new Vector2(30, 20);
+                        attack.vec = new Vector2(30, 20);
                         position_rect(dress, -800, -100);
                     }
-                    ss.Wait = 30;
+                    attack.Wait = 30;
                 }
 
             }
