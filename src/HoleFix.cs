@@ -28,10 +28,10 @@ public class HoleFix : Hole {
 	// Update is called once per frame
 	void Update () {
 
-		Image m_childimg = gameObject.transform.GetComponentInChildren<Image> ();
+		Image childImg = gameObject.transform.GetComponentInChildren<Image> ();
 		rot +=  UnityEngine.Random.Range(0.0f,1.0f);
 		Quaternion myQuaternion = Quaternion.AngleAxis (rot,Vector3.back);
-		m_childimg.rectTransform.rotation = myQuaternion;
+		childImg.rectTransform.rotation = myQuaternion;
 		
 		if(m_scale_flg){
 			m_hole_effect.SetActive(true);

@@ -123,12 +123,12 @@ public class PlayerCharacter : Scene {
 		m_tap_pos.y = -1;
 	
 		GLOBAL.BattleCombo = 0;
-		Vector3 m_scale = m_Cursor.transform.localScale;
+		Vector3 cursor_scale = m_Cursor.transform.localScale;
 		if (check) {
 			//シーンの表示領域とスクリーンの解像度が違うから
 			float r = Screen.width / SCREEN_W;
 
-			float rate = m_scale.x / 3f;
+			float rate = cursor_scale.x / 3f;
 
 			//スピードにゴリ押しをかける
 			setSpeed (SPD * r * rate, m_dir.x, m_dir.y);
