@@ -50,20 +50,20 @@ public class RankingList : MyBehaviour {
 			byte[] bytes = Convert.FromBase64String(_temp["user_name"].str);
 			string _str = System.Text.Encoding.UTF8.GetString(bytes);
 
-			RankingData _wq = new RankingData ();
-			_wq.id = ranking_no;
-			_wq.name = _str;
+			RankingData _data = new RankingData ();
+			_data.id = ranking_no;
+			_data.name = _str;
 
-			GameObject _wqqq = (GameObject)Resources.Load("prefab/btn_ranking");
-			GameObject  _go = Instantiate(_wqqq) as GameObject;
+			GameObject _prefab = (GameObject)Resources.Load("prefab/btn_ranking");
+			GameObject  _go = Instantiate(_prefab);
 			_go.transform.SetParent (gameObject.transform);
 
 			if(ranking_no < 3){//1~3位はアイコンが違う
 				foreach(Transform _child in _go.transform){
 					if(_child.name == "Icon"){
-						Image _text = _child.GetComponent<Image>();
-						if(_text){
-							_text.sprite = 
+						Image _image = _child.GetComponent<Image>();
+						if(_image){
+							_image.sprite = 
 								(Sprite)Resources.Load("ranking/bottun_Ranking_" + (ranking_no + 1), typeof(Sprite));
 						}
 					}
@@ -72,13 +72,13 @@ public class RankingList : MyBehaviour {
 
 			foreach(Transform _child in _go.transform){
 				if(_child.name == "country"){
-					Image _text = _child.GetComponent<Image>();
-					if(_text){
+					Image _image = _child.GetComponent<Image>();
+					if(_image){
 						if(_temp["country"].str != string.Empty){
-							_text.sprite = 
+							_image.sprite = 
 								(Sprite)Resources.Load("ranking/64/" + _temp["country"].str, typeof(Sprite));
 						}else{
-							_text.sprite = 
+							_image.sprite = 
 								(Sprite)Resources.Load("ranking/64/unknown", typeof(Sprite));
 						}
 					}
@@ -87,7 +87,7 @@ public class RankingList : MyBehaviour {
 			RectTransform _rect = _go.GetComponent<RectTransform>();
 			_rect.localScale = Vector3.one;
 			
-			refreshBtn(_go, _wq.name, _temp["point"].str);
+			refreshBtn(_go, _data.name, _temp["point"].str);
 			
 			_go.SetActive( true );
 			ranking_no++;
