@@ -172,38 +172,38 @@ public class btnAward : MyBehaviour {
             switch (t.name)
             {
                 case "icon":
-                    Image t2 = t.GetComponent<Image>();
+                    Image image = t.GetComponent<Image>();
 
-                    if (t2)
+                    if (image)
                     {
-                        t2.sprite = Resources.Load<Sprite>(d.prize_path);
-                        t2.SetNativeSize();
+                        image.sprite = Resources.Load<Sprite>(d.prize_path);
+                        image.SetNativeSize();
                     }
 
-                    Text text2=t.GetComponentInChildren<Text>();
-                    if(text2)
+                    Text num_text=t.GetComponentInChildren<Text>();
+                    if(num_text)
                     {
-                        text2.text="×"+d.prize_num;
+                        num_text.text="×"+d.prize_num;
                     }
 
                 break;
                 case "Name":
-                    Text t3 = t.GetComponent<Text>();
+                    Text name_text = t.GetComponent<Text>();
 
-                    if (t3)
+                    if (name_text)
                     {
-                        t3.text = d.Name;
+                        name_text.text = d.Name;
                         for (int a = 0; a < d.Rare;a++ )
                         {
-                            t3.text += "★";
+                            name_text.text += "★";
                         }
 
                     }
                 break;
                 
                 case "Info":
-                    Text t4 = t.GetComponent<Text>();
-                    if(t4)
+                    Text info_text = t.GetComponent<Text>();
+                    if(info_text)
                     {
                         string[] type_text = { string.Empty, "ツイート回数", "クリア回数" ,"おにぎり"};
 
@@ -216,35 +216,35 @@ public class btnAward : MyBehaviour {
 
                         if (SaveData.Player().LangType == 0)
                         {
-                            t4.text = type_text[d.Type] + "<color=yellow>" + d.Value + "</color>" + type_text2[d.Type];
+                            info_text.text = type_text[d.Type] + "<color=yellow>" + d.Value + "</color>" + type_text2[d.Type];
                         }
                         else
                         {
-                            t4.text = type_text3[d.Type] + "<color=yellow>" + d.Value + "</color>" + type_text4[d.Type];
+                            info_text.text = type_text3[d.Type] + "<color=yellow>" + d.Value + "</color>" + type_text4[d.Type];
                         }
                     }
                 break;
 
                 case "Button":
-                    Button t5 = t.GetComponent<Button>();
+                    Button button = t.GetComponent<Button>();
 
-                    if (t5)
+                    if (button)
                     {
-                        t5.interactable=active;
+                        button.interactable=active;
                     }
 
-                    Text t7c = t.GetComponentInChildren<Text>();
-                    if (t7c)
+                    Text button_text = t.GetComponentInChildren<Text>();
+                    if (button_text)
                     {
                         println("button ID:" + SaveData.Award().check(Id) + ":" + Id);
                         
                         if(SaveData.Award().check(Id) == null)
                         {
-                            t7c.text = MASTER.GET_TEXT_M("gettable");
+                            button_text.text = MASTER.GET_TEXT_M("gettable");
                         }
                         else
                         {
-                            t7c.text = MASTER.GET_TEXT_M("change");
+                            button_text.text = MASTER.GET_TEXT_M("change");
                         }
 
 
