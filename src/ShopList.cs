@@ -47,7 +47,7 @@ public class ShopList : MyBehaviour
 
         foreach (ShopData data in list)
         {
-            GameObject instance = Instantiate(obj) as GameObject;
+            GameObject instance = Instantiate(obj);
             instance.transform.SetParent(this.gameObject.transform);
             instance.SetActive(true);
             scale(instance, 1);

@@ -42,7 +42,7 @@ public class Title : MyBehaviour
     private void setDialog(string text)
     {
         GameObject obj = Resources.Load("prefab/dialog1") as GameObject;
-        GameObject dialog = Instantiate(obj) as GameObject;
+        GameObject dialog = Instantiate(obj);
         dialog.SetActive(true);
         dialog.SendMessage("setText", text);
     }

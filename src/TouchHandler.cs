@@ -59,7 +59,7 @@ public class TouchHandler : MyBehaviour
                         {
                             //shop
                             GameObject child = Resources.Load("prefab/shop") as GameObject;
-                            GameObject instance_child = Instantiate(child) as GameObject;
+                            GameObject instance_child = Instantiate(child);
                             instance_child.SetActive(true);
 
                             Destroy(obj);
@@ -117,7 +117,7 @@ public class TouchHandler : MyBehaviour
                     {
                         //shop
                         GameObject child = Resources.Load("prefab/shop") as GameObject;
-                        GameObject instance_child = Instantiate(child) as GameObject;
+                        GameObject instance_child = Instantiate(child);
                         instance_child.SetActive(true);
 
                         Destroy(obj);
@@ -140,7 +140,7 @@ public class TouchHandler : MyBehaviour
                         }
                         else { 
                             GameObject child = Resources.Load("prefab/dialog_select") as GameObject;
-                            GameObject instance_child = Instantiate(child) as GameObject;
+                            GameObject instance_child = Instantiate(child);
 							var ca = instance_child.GetComponent<Canvas> ();
 							ca.sortingOrder = 12;
                             instance_child.SetActive(true);

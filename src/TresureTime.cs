@@ -76,7 +76,7 @@ public class TresureTime : MyBehaviour
 		}
 		if (end && m_dialog == null && dialog_view_count > 0) {
 			GameObject obj = (GameObject)Resources.Load ("prefab/gacha_result");
-			m_dialog = (GameObject)Instantiate (obj);
+			m_dialog = Instantiate (obj);
 			m_dialog.SetActive (true);
 			createItemDialog(m_dialog,"ticket",1,1);
 			dialog_view_count--;

@@ -142,7 +142,7 @@ public class TutorialEventShop : EventScriptBase{
 			if(Type == "event_shop"){
 				//生成
 				GameObject pre = (GameObject)Resources.Load ("prefab/shop");
-				GameObject go = Instantiate(pre)as GameObject;
+				GameObject go = Instantiate(pre);
 				go.SetActive(true);
 
 			}
