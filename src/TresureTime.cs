@@ -115,7 +115,7 @@ public class TresureTime : MyBehaviour
 				":"+time2.ToString("00")+
 				":"+time3.ToString("00");
 
-			float x = nokori_sec / (float)(60.0f*60.0f*6.0f);
+			float x = nokori_sec / (60.0f*60.0f*6.0f);
 			
 			scale (m_gauge, new Vector3(x,1,1));
 		}

@@ -120,7 +120,7 @@ public class TutorialEventAtb : EventScriptBase
 	// Use this for initialization
 	public void Awake(){
 		foreach (Transform comp in gameObject.transform) {
-			switch((string)comp.name){
+			switch(comp.name){
 			case "Character":
 				Image img = comp.GetComponent<Image>();
 					if(img){
@@ -200,7 +200,7 @@ public class TutorialEventBattle : EventScriptBase
 {
 	public void Awake(){
 		foreach (Transform comp in gameObject.transform) {
-			switch((string)comp.name){
+			switch(comp.name){
 			case "Character":
 				Image img = comp.GetComponent<Image>();
 				if(img){
