@@ -107,13 +107,13 @@ public class TresureTime : MyBehaviour
 			if (nokori_sec == 0) {
 				m_result.SetActive (true);
 			} 
-			int time1 = nokori_sec/3600;
-			int time2 = nokori_sec%3600/60;
-			int time3 = nokori_sec%60;
+			int hour = nokori_sec/3600;
+			int min = nokori_sec%3600/60;
+			int sec = nokori_sec%60;
 			
-			time.text = MASTER.GET_TEXT_M ("at")+time1+
-				":"+time2.ToString("00")+
-				":"+time3.ToString("00");
+			time.text = MASTER.GET_TEXT_M ("at")+hour+
+				":"+min.ToString("00")+
+				":"+sec.ToString("00");
 
 			float x = nokori_sec / (60.0f*60.0f*6.0f);
 			
