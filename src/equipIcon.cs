@@ -7,8 +7,8 @@ public class equipIcon : MyBehaviour {
 		GameObject prefab_icon = (GameObject)Resources.Load("prefab/equip_icon");
 		
 		
-		foreach(ItemData id in SaveData.TempItem().ItemList) {
-			if(id.type != "item") continue;
+		foreach(ItemData item in SaveData.TempItem().ItemList) {
+			if(item.type != "item") continue;
 			
 			GameObject ch_icon = Instantiate(prefab_icon);
 			ch_icon.transform.SetParent(this.gameObject.transform);
@@ -19,10 +19,10 @@ public class equipIcon : MyBehaviour {
 			ch_icon.transform.localScale=ls;
 			
 			UnityEngine.UI.Text text = ch_icon.GetComponentInChildren<UnityEngine.UI.Text>();
-			text.text = "x"+id.value;
+			text.text = "x"+item.value;
 			
 			UnityEngine.UI.Image image = ch_icon.GetComponentInChildren<UnityEngine.UI.Image>();
-			image .sprite= Resources.Load<Sprite>("item/"+MASTER.ITEM["item"+id.id]);
+			image .sprite= Resources.Load<Sprite>("item/"+MASTER.ITEM["item"+item.id]);
 		}
 	}
 

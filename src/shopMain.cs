@@ -42,8 +42,8 @@ public class shopMain : MonoBehaviour {
 		}
 
 
-		foreach(object today in SaveData.Player().EventFlg) {
-			Debug.Log("EventFlg:"+today);
+		foreach(object flg in SaveData.Player().EventFlg) {
+			Debug.Log("EventFlg:"+flg);
 		}
 	}
 
