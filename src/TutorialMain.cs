@@ -60,11 +60,11 @@ public class TutorialMain : MyBehaviour {
 
     void setDialog(string text)
     {
-        GameObject db = (GameObject)Resources.Load("prefab/dialog1");
-        GameObject db_ = GameObject.Instantiate(db);
-        db_.SetActive(true);
+        GameObject prefab = (GameObject)Resources.Load("prefab/dialog1");
+        GameObject dialog = GameObject.Instantiate(prefab);
+        dialog.SetActive(true);
 
-        db_.SendMessage("setText", text);
+        dialog.SendMessage("setText", text);
     }
 
     public override void connectResult(string _text)

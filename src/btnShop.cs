@@ -55,10 +55,10 @@ public class btnShop : MyBehaviour {
 
 	public void eventBtn() {
 		if(SaveData.Player().Point >= MONEY) {
-			Hashtable types = new Hashtable();
-			types.Add("user_id",SaveData.Player().UserId);
-            types.Add("point", string.Empty + MONEY);
-			Connect("user/add_gamepoint",types);
+			Hashtable param = new Hashtable();
+			param.Add("user_id",SaveData.Player().UserId);
+            param.Add("point", string.Empty + MONEY);
+			Connect("user/add_gamepoint",param);
 		}
 	}
 
