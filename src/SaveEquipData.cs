@@ -87,10 +87,8 @@ public class SaveEquipData
         SaveData.Save();
     }
     public void Set( int index, int dress_id ){
-        EquipData _data = null;
-
         //この装備はある？
-        _data = GetIndex(index);
+        EquipData _data = GetIndex(index);
 
         bool addflg = false;
         if (_data == null) {

@@ -18,8 +18,7 @@ public class SelectArea : MonoBehaviour
         ArrayList list = new ArrayList();
         for (int i = 0; i < 10; i++)
         {
-            MissionData data;
-            data = new MissionData();
+            MissionData data = new MissionData();
             data.id = i;
             if (i < 5)
             {

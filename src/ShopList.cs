@@ -13,8 +13,7 @@ public class ShopList : MyBehaviour
         ArrayList list = new ArrayList();
         for (int i = 0; i < 3; i++)
         {
-            ShopData data;
-            data = new ShopData();
+            ShopData data = new ShopData();
             data.id = i;
 
 

@@ -93,7 +93,7 @@ public class btnAward : MyBehaviour {
 
     public Transform top(Transform ct=null)
     {
-        Transform target = null;
+        Transform target;
         if (ct == null)
         {
             target = this.transform.parent;
