@@ -75,8 +75,7 @@ public class SaveData
     }
     public static int MaxDressNum(){
         int _level = Player().Level();
-        int _siz = (_level / 10) + 15;
-        return _siz;
+        return (_level / 10) + 15;
     }
     public static int MaxEquipDressNum(){
         int _level = Player().Level();

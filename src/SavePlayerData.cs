@@ -233,8 +233,7 @@ public class SavePlayerData{
                 int _diff_all = val-prev_exp;
                 int _now_diff = _a_exp - prev_exp;
                 float _per = (float)_now_diff / (float)_diff_all;
-                int _ret_per = (int)(_per*100);
-                return _ret_per;
+                return (int)(_per*100);
             }
             prev_exp = val;
         }

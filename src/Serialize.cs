@@ -64,8 +64,6 @@ public class Serialize
 
         MemoryStream stream = new MemoryStream (System.Convert.FromBase64String (base64Str));
 
-        T serializableObject = (T)formatter.Deserialize (stream);
-
-        return serializableObject;
+        return (T)formatter.Deserialize (stream);
     }
 }
