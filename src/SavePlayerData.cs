@@ -141,8 +141,8 @@ public class SavePlayerData{
             EventFlg = new ArrayList();
         }
         int idx = 0;
-        foreach( string __id in EventFlg ){
-            if( _stage_name == __id){
+        foreach( string __name in EventFlg ){
+            if( _stage_name == __name){
                 break;
             }
             idx++;
