@@ -13,8 +13,7 @@ public class ShopList : MyBehaviour
         ArrayList list = new ArrayList();
         for (int i = 0; i < 3; i++)
         {
-            ShopData data;
-            data = new ShopData();
+            ShopData data = new ShopData();
             data.id = i;
 
 
@@ -47,7 +46,7 @@ public class ShopList : MyBehaviour
 
         foreach (ShopData data in list)
         {
-            GameObject instance = Instantiate(obj) as GameObject;
+            GameObject instance = Instantiate(obj);
             instance.transform.SetParent(this.gameObject.transform);
             instance.SetActive(true);
             scale(instance, 1);
