@@ -44,8 +44,8 @@ public class Bomb : MyBehaviour
 		if (m_count == 28) {
 			//ダメEnemiesタグの全オブジェクト
 			Vector2 pos = position (gameObject);
-			RectTransform  rrr = this.gameObject.GetComponent<RectTransform> ();
-			println ("rect:"+rrr.localPosition.x);
+			RectTransform  rect = this.gameObject.GetComponent<RectTransform> ();
+			println ("rect:"+rect.localPosition.x);
 			foreach(GameObject obj in transform.FindRootObject())
 			{
 				if (obj.name == "Enemies") {

@@ -28,8 +28,8 @@ public class BombE : Bomb
 			//ダメPlayerタグの全オブジェクト
 			Vector2 pos = position (gameObject);
 
-			RectTransform  rrr = this.gameObject.GetComponent<RectTransform> ();
-			println ("rect:"+rrr.localPosition.x);
+			RectTransform  rect = this.gameObject.GetComponent<RectTransform> ();
+			println ("rect:"+rect.localPosition.x);
 			foreach(GameObject obj in transform.FindRootObject())
 			{
 				if (obj.name == "Icons") {
