@@ -33,13 +33,13 @@ public class BombE : Bomb
 			foreach(GameObject obj in transform.FindRootObject())
 			{
 				if (obj.name == "Icons") {
-					foreach (Transform enemy in obj.transform) {
-						PlayerCharacter _enemy = enemy.GetComponentInChildren<PlayerCharacter> ();
-						Vector2 _pos = position (enemy.gameObject);
+					foreach (Transform icon in obj.transform) {
+						PlayerCharacter _player = icon.GetComponentInChildren<PlayerCharacter> ();
+						Vector2 _pos = position (icon.gameObject);
 						Vector2 _diff = (pos - _pos);
 						if (_diff.magnitude < m_radius ) {
 							//全員にHP-1
-							_enemy.Damage(_enemy.HP - 1);
+							_player.Damage(_player.HP - 1);
 						}
 					}
 				}
