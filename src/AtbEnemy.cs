@@ -108,7 +108,7 @@ public class AtbEnemy : MyBehaviour {
 				}
 			} else {
 				//個別攻撃
-				int rnd_unit = (int)Random.Range (0, m_dresses.transform.childCount);
+				int rnd_unit = Random.Range (0, m_dresses.transform.childCount);
 				//重複防止
 				for (int i = 0; i < m_dresses.transform.childCount; i++) {
 					GameObject pod = m_dresses.transform.GetChild (i).gameObject;

@@ -21,7 +21,7 @@ public class DamageState : StateBase
         else {
             obj = Resources.Load("prefab/damage") as GameObject;
         }
-        GameObject instance = MonoBehaviour.Instantiate(obj) as GameObject;
+        GameObject instance = MonoBehaviour.Instantiate(obj);
         instance.SetActive(true);
 
         var damage = instance.GetComponent<DamageObject>();

@@ -159,7 +159,7 @@ public class EnemyBase : BallBase
 				this.ApplyDead (9999);
 
 				GameObject prefab = (GameObject)(UnityEngine.Resources.Load ("prefab/battle/dead_enemy"));
-				GameObject _object = (GameObject)UnityEngine.Object.Instantiate (prefab);
+				GameObject _object = UnityEngine.Object.Instantiate (prefab);
 				_object.SetActive (true);
 
 				_object.transform.position = this.gameObject.transform.position;
@@ -187,7 +187,7 @@ public class EnemyBase : BallBase
 						{
 							foreach (Transform child in parent.transform)
 							{
-								if ((UnityEngine.Object)child != (UnityEngine.Object)this.transform)
+								if (child != this.transform)
 								{
 									Destroy(child.gameObject);
 								}
@@ -197,7 +197,7 @@ public class EnemyBase : BallBase
 				}
 
 				GameObject prefab = (GameObject)(UnityEngine.Resources.Load ("prefab/battle/dead_enemy"));
-				GameObject _object = (GameObject)UnityEngine.Object.Instantiate (prefab);
+				GameObject _object = UnityEngine.Object.Instantiate (prefab);
 				_object.SetActive (true);
 
 				_object.transform.position = this.gameObject.transform.position;
