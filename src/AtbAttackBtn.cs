@@ -98,7 +98,6 @@ public class AtbAttackBtn : MyBehaviour
 	{
 		int count = 0;
 		int power = 0;
-		int spSkill = 0;
 
 		//攻撃を行う味方の数
 		int[] typelist = new int[5];
@@ -119,7 +118,7 @@ public class AtbAttackBtn : MyBehaviour
 				count++;
 			}
 		}
-		spSkill = getSpSkill(count, typelist);
+		int spSkill = getSpSkill(count, typelist);
 		if(spSkill < 10)
 		{
 			int apperIndex = 0;

@@ -321,8 +321,7 @@ public class EnemyBase : BallBase
 		{
 			float _scale = m_image_rect / 2;			// 現実
 			float _RMscale = _radius / _scale;	// 設定する大きさのスケール（やっぱり180?->100? みたいなものが出てくるので、大本に設定するところを変える。
-			Vector3 _v = this.transform.localScale;
-			_v = Vector3.one * _RMscale;
+			Vector3 _v = Vector3.one * _RMscale;
 			this.transform.localScale = _v;
 
 			// This equals the clamped _radius; the scale is radius over the sprite's half-size, so
@@ -330,9 +329,8 @@ public class EnemyBase : BallBase
 			m_radius = _scale * _RMscale;
 
 			Image _cimg_img = m_Gauge.GetComponent<Image>();
-			Vector3 _cimg = _cimg_img.transform.localScale;
 			// Gauge scale is m_image_rect/140 and does not follow _radius.
-			_cimg = Vector3.one * _scale * 2 / 140;
+			Vector3 _cimg = Vector3.one * _scale * 2 / 140;
 			_cimg_img.transform.localScale = _cimg;
 
 			this.refreshSize(m_radius);

@@ -105,7 +105,6 @@ public class GameMain : MyBehaviour
 		if (GLOBAL.SelectStage > 0) {
 			m_current_mission_id = GLOBAL.SelectStage;
 		} else {
-			m_current_mission_id = 1;
 			m_current_mission_id = 9999;
 			GLOBAL.SelectStage = m_current_mission_id;
 		}
@@ -161,8 +160,7 @@ public class GameMain : MyBehaviour
 
 	public StageData loadData(string _stage_name ){
 
-		StageData res;
-		res = new StageData();
+		StageData res = new StageData();
 
 		m_mission_exp = 0;
         m_mission_money = 0;
