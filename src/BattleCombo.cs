@@ -75,9 +75,8 @@ public class BattleCombo : MyBehaviour
 			img.color = col;
 		}
 
-		int no = num;
 		var _rect = raw.uvRect;
-		_rect.x = no * size;
+		_rect.x = num * size;
 		_rect.width = size;
 		raw.uvRect = _rect;
 

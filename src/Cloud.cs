@@ -19,8 +19,7 @@ public class Cloud : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        RectTransform rect = m_rect;
-        rect.transform.position = new Vector3(Count, y, z);
+        m_rect.transform.position = new Vector3(Count, y, z);
         Count += Random.Range(0.01f,0.08f);
         if (Count > 200)
         {
@@ -28,6 +27,5 @@ public class Cloud : MonoBehaviour {
             y = Random.Range(0, 800);
             z = Random.Range(0, 800);
         }
-        m_rect = rect;
 	}
 }
