@@ -398,7 +398,7 @@ public class EnemyBase : BallBase
 	{
 		// Speed limits scale with Screen.width/720, so at 1440 pixels wide the upper limit is
 		// about 400.6.
-		float _rate = Screen.width/720.0f;
+		float _rate = Screen.width/MyBehaviour.SCREEN_W;
 		// ブレイク処理
 		if (this.GetComponent<Rigidbody2D>().velocity.magnitude > 200.3f*_rate)
 		{
