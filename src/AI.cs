@@ -60,23 +60,23 @@ public class AIAddMonster : AI
             return;
         }
         GameObject resource_object = Resources.Load ("prefab/battle/EnemyMessage") as GameObject;
-        GameObject srcdata = Instantiate (resource_object);
+        GameObject message = Instantiate (resource_object);
 
-        EnemyMessage em = srcdata.GetComponent<EnemyMessage> ();
+        EnemyMessage em = message.GetComponent<EnemyMessage> ();
         em.Message = MASTER.GET_TEXT_M("ai_add_monster");
-        srcdata.SetActive (true);
+        message.SetActive (true);
         // The announcement lives for 2 seconds and then removes itself, so nothing else has to
         // clean it up.
-        GameObject.Destroy (srcdata, 2.0f);
+        GameObject.Destroy (message, 2.0f);
         resource_object = Resources.Load ("prefab/monster") as GameObject;
-        GameObject resource = Instantiate (resource_object);
-        resource.SetActive (true);
-        resource.transform.SetParent (Parent.transform);
+        GameObject instance = Instantiate (resource_object);
+        instance.SetActive (true);
+        instance.transform.SetParent (Parent.transform);
 
         // Stage stats are derived from the base data for MONSTER scaled by LV; the sprite path and
         // the HP and attack values below all come from this object.
         EnemyStageData ed = new EnemyStageData (new ENEMY_BASE_DATA (MONSTER, 10, 1, 0, 0, false), LV);
-        RectTransform r = resource.GetComponent<RectTransform> ();
+        RectTransform r = instance.GetComponent<RectTransform> ();
         if (r) {
             Vector2 v = r.anchoredPosition;
             // The integer overload of Random.Range excludes the maximum, so x falls in -270..269
@@ -85,7 +85,7 @@ public class AIAddMonster : AI
             v.y = Random.Range (-300, 300);
             r.anchoredPosition = v;
         }
-        EnemyBase eb = resource.GetComponent<EnemyBase> ();
+        EnemyBase eb = instance.GetComponent<EnemyBase> ();
 
 
         if (eb) {
@@ -123,27 +123,27 @@ public class AIBomb :AI
             return;
         }
         GameObject resource_object = Resources.Load ("prefab/battle/EnemyMessage") as GameObject;
-        GameObject srcdata = Instantiate (resource_object);
+        GameObject message = Instantiate (resource_object);
         
-        EnemyMessage em = srcdata.GetComponent<EnemyMessage> ();
+        EnemyMessage em = message.GetComponent<EnemyMessage> ();
         em.Message = MASTER.GET_TEXT_M ("ai_bomb");
-        srcdata.SetActive (true);
-        GameObject.Destroy (srcdata, 2.0f);
+        message.SetActive (true);
+        GameObject.Destroy (message, 2.0f);
 
         resource_object = Resources.Load ("prefab/battle/item_use_enemy") as GameObject;
-        GameObject resource = Instantiate (resource_object);
+        GameObject instance = Instantiate (resource_object);
         // If several root objects are named UI, the last match becomes the parent; if none is, the
         // item stays at the scene root.
         foreach (var item in TransformExtension.FindRootObject(Parent.transform)) {
             if(item.name == "UI"){
-                resource.transform.SetParent (item.transform);
+                instance.transform.SetParent (item.transform);
             }
         }
-        Image image = resource.GetComponent<Image> ();
+        Image image = instance.GetComponent<Image> ();
         image.sprite = Resources.Load<Sprite>("item/" + MASTER.ITEM["item1"] );
 
-        resource.SetActive (true);
-        battleItem bi = resource.GetComponent<battleItem> ();
+        instance.SetActive (true);
+        battleItem bi = instance.GetComponent<battleItem> ();
         // Blast radius for the thrown item.
         bi.radius = 120.0f;
 
