@@ -69,10 +69,10 @@ public class EnemyBase : BallBase
 		Rect _r = _img.sprite.rect;
 		// The larger sprite side becomes the full diameter. setRadius divides by this value, so it
 		// must be set here before any setRadius call.
-		float _rate = Mathf.Max(_r.width,_r.height);
-		m_image_rect = _rate;
+		float _size = Mathf.Max(_r.width,_r.height);
+		m_image_rect = _size;
 
-		this.setRadius(_rate/2);
+		this.setRadius(_size/2);
 
 		m_gauge = m_Gauge.GetComponent<Image>();
 
@@ -168,10 +168,10 @@ public class EnemyBase : BallBase
 				Image _targetimg = m_Monster.GetComponent<Image> ();
 				_img.sprite = UnityEngine.Resources.Load<Sprite> ("monster/" + _targetimg.sprite.name);
 
-				foreach (GameObject q in this.transform.FindRootObject())
+				foreach (GameObject root in this.transform.FindRootObject())
 				{
-					if (q.name == "UI") {
-						_object.transform.SetParent (q.transform);
+					if (root.name == "UI") {
+						_object.transform.SetParent (root.transform);
 					}
 				}
 				UnityEngine.Object.Destroy (_object.gameObject, 2.0f);
@@ -206,9 +206,9 @@ public class EnemyBase : BallBase
 				Image _targetimg = m_Monster.GetComponent<Image> ();
 				_img.sprite = UnityEngine.Resources.Load<Sprite> ("monster/" + _targetimg.sprite.name);
 
-				foreach (GameObject q in this.transform.FindRootObject()) {
-					if (q.name == "UI") {
-						_object.transform.SetParent (q.transform);
+				foreach (GameObject root in this.transform.FindRootObject()) {
+					if (root.name == "UI") {
+						_object.transform.SetParent (root.transform);
 					}
 				}
 				UnityEngine.Object.Destroy (_object.gameObject, 2.0f);
@@ -330,8 +330,8 @@ public class EnemyBase : BallBase
 
 			Image _cimg_img = m_Gauge.GetComponent<Image>();
 			// Gauge scale is m_image_rect/140 and does not follow _radius.
-			Vector3 _cimg = Vector3.one * _scale * 2 / 140;
-			_cimg_img.transform.localScale = _cimg;
+			Vector3 _gauge_scale = Vector3.one * _scale * 2 / 140;
+			_cimg_img.transform.localScale = _gauge_scale;
 
 			this.refreshSize(m_radius);
 		}
