@@ -61,18 +61,18 @@ public class GameMainGate : GameMain
 
             // 装備個数に応じて補正
             int guard = 0;
-            float price = 0;
+            float hp = 0;
 
             Debug.Log("MAX:" + SaveData.MaxEquipDressNum());
 
-            price += SaveData.MaxEquipDressNum() * 20 * atkbase;
+            hp += SaveData.MaxEquipDressNum() * 20 * atkbase;
 
-            if (price < 600)
+            if (hp < 600)
             {
-                price = 600;
+                hp = 600;
             }
 
-            _eb.setStatus((int)price, guard, true, "tree");
+            _eb.setStatus((int)hp, guard, true, "tree");
 
             _eb.AIType = 99;
 
@@ -108,7 +108,7 @@ public class GameMainGate : GameMain
 
             if (_gauge)
             {
-                _gauge.setObject(_obj, (int)price);
+                _gauge.setObject(_obj, (int)hp);
             }
         }
         else
