@@ -6,13 +6,13 @@ public class AtbDamage : MyBehaviour {
 	public readonly int NEXT_COUNT = 5;
 	private uint counter = 0;
 	public ArrayList dmg = new ArrayList();
-	GameObject m_pp;
+	GameObject m_prefab;
 
 	public GameObject Enemy;
 
 	// Use this for initialization
 	void Awake () {
-		m_pp = (GameObject)Resources.Load("prefab/atb/dmg_text");
+		m_prefab = (GameObject)Resources.Load("prefab/atb/dmg_text");
 	}
 	
 	// Update is called once per frame
@@ -20,7 +20,7 @@ public class AtbDamage : MyBehaviour {
 
 		if (counter % NEXT_COUNT == 0 && dmg.Count > 0) {
 			//追加
-			GameObject pref = GameObject.Instantiate (m_pp);
+			GameObject pref = GameObject.Instantiate (m_prefab);
 			pref.transform.SetParent (this.transform);
 			Text txt = pref.GetComponent<Text> ();
 			txt.text = "" + dmg [0];
