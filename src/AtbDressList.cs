@@ -91,11 +91,11 @@ public class AtbDressList : MyBehaviour {
 		pref.transform.SetParent (this.transform);
 
 		//POSITIONを変更
-		int prize = 0;
+		int gap = 0;
 		if (count > 0) {
-			prize = 20 * count;
+			gap = 20 * count;
 		}
-		int posx = -start / 2 + 150 * count + prize;
+		int posx = -start / 2 + 150 * count + gap;
 
 		position_rect(pref,posx,0);
 
