@@ -105,6 +105,7 @@ public class GameMain : MyBehaviour
 		if (GLOBAL.SelectStage > 0) {
 			m_current_mission_id = GLOBAL.SelectStage;
 		} else {
+			m_current_mission_id = 1;
 			m_current_mission_id = 9999;
 			GLOBAL.SelectStage = m_current_mission_id;
 		}
