@@ -69,10 +69,10 @@ public class EnemyBase : BallBase
 		Rect _r = _img.sprite.rect;
 		// The larger sprite side becomes the full diameter. setRadius divides by this value, so it
 		// must be set here before any setRadius call.
-		float _rate = Mathf.Max(_r.width,_r.height);
-		m_image_rect = _rate;
+		float _size = Mathf.Max(_r.width,_r.height);
+		m_image_rect = _size;
 
-		this.setRadius(_rate/2);
+		this.setRadius(_size/2);
 
 		m_gauge = m_Gauge.GetComponent<Image>();
 
@@ -159,7 +159,7 @@ public class EnemyBase : BallBase
 				this.ApplyDead (9999);
 
 				GameObject prefab = (GameObject)(UnityEngine.Resources.Load ("prefab/battle/dead_enemy"));
-				GameObject _object = (GameObject)UnityEngine.Object.Instantiate (prefab);
+				GameObject _object = UnityEngine.Object.Instantiate (prefab);
 				_object.SetActive (true);
 
 				_object.transform.position = this.gameObject.transform.position;
@@ -168,10 +168,10 @@ public class EnemyBase : BallBase
 				Image _targetimg = m_Monster.GetComponent<Image> ();
 				_img.sprite = UnityEngine.Resources.Load<Sprite> ("monster/" + _targetimg.sprite.name);
 
-				foreach (GameObject q in this.transform.FindRootObject())
+				foreach (GameObject root in this.transform.FindRootObject())
 				{
-					if (q.name == "UI") {
-						_object.transform.SetParent (q.transform);
+					if (root.name == "UI") {
+						_object.transform.SetParent (root.transform);
 					}
 				}
 				UnityEngine.Object.Destroy (_object.gameObject, 2.0f);
@@ -187,7 +187,7 @@ public class EnemyBase : BallBase
 						{
 							foreach (Transform child in parent.transform)
 							{
-								if ((UnityEngine.Object)child != (UnityEngine.Object)this.transform)
+								if (child != this.transform)
 								{
 									Destroy(child.gameObject);
 								}
@@ -197,7 +197,7 @@ public class EnemyBase : BallBase
 				}
 
 				GameObject prefab = (GameObject)(UnityEngine.Resources.Load ("prefab/battle/dead_enemy"));
-				GameObject _object = (GameObject)UnityEngine.Object.Instantiate (prefab);
+				GameObject _object = UnityEngine.Object.Instantiate (prefab);
 				_object.SetActive (true);
 
 				_object.transform.position = this.gameObject.transform.position;
@@ -206,9 +206,9 @@ public class EnemyBase : BallBase
 				Image _targetimg = m_Monster.GetComponent<Image> ();
 				_img.sprite = UnityEngine.Resources.Load<Sprite> ("monster/" + _targetimg.sprite.name);
 
-				foreach (GameObject q in this.transform.FindRootObject()) {
-					if (q.name == "UI") {
-						_object.transform.SetParent (q.transform);
+				foreach (GameObject root in this.transform.FindRootObject()) {
+					if (root.name == "UI") {
+						_object.transform.SetParent (root.transform);
 					}
 				}
 				UnityEngine.Object.Destroy (_object.gameObject, 2.0f);
@@ -321,8 +321,7 @@ public class EnemyBase : BallBase
 		{
 			float _scale = m_image_rect / 2;			// 現実
 			float _RMscale = _radius / _scale;	// 設定する大きさのスケール（やっぱり180?->100? みたいなものが出てくるので、大本に設定するところを変える。
-			Vector3 _v = this.transform.localScale;
-			_v = Vector3.one * _RMscale;
+			Vector3 _v = Vector3.one * _RMscale;
 			this.transform.localScale = _v;
 
 			// This equals the clamped _radius; the scale is radius over the sprite's half-size, so
@@ -330,10 +329,9 @@ public class EnemyBase : BallBase
 			m_radius = _scale * _RMscale;
 
 			Image _cimg_img = m_Gauge.GetComponent<Image>();
-			Vector3 _cimg = _cimg_img.transform.localScale;
 			// Gauge scale is m_image_rect/140 and does not follow _radius.
-			_cimg = Vector3.one * _scale * 2 / 140;
-			_cimg_img.transform.localScale = _cimg;
+			Vector3 _gauge_scale = Vector3.one * _scale * 2 / 140;
+			_cimg_img.transform.localScale = _gauge_scale;
 
 			this.refreshSize(m_radius);
 		}
@@ -400,7 +398,7 @@ public class EnemyBase : BallBase
 	{
 		// Speed limits scale with Screen.width/720, so at 1440 pixels wide the upper limit is
 		// about 400.6.
-		float _rate = Screen.width/720.0f;
+		float _rate = Screen.width/MyBehaviour.SCREEN_W;
 		// ブレイク処理
 		if (this.GetComponent<Rigidbody2D>().velocity.magnitude > 200.3f*_rate)
 		{

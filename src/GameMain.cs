@@ -161,8 +161,7 @@ public class GameMain : MyBehaviour
 
 	public StageData loadData(string _stage_name ){
 
-		StageData res;
-		res = new StageData();
+		StageData res = new StageData();
 
 		m_mission_exp = 0;
         m_mission_money = 0;
